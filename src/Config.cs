@@ -13,6 +13,8 @@ namespace GitElteraLibrary
         public string GWAMConsoleDomain { get; set; }
         public bool InstanceForDeveloperOnly { get; set; }
         public string StatsServer { get; set; } = string.Empty;
+        public string InstanceKey { get; set; }
+        public string SecurityValue { get; set; }
 
         public LibraryProjects LibraryProjects { get; set; }
     }

@@ -17,5 +17,7 @@ namespace GitElteraLibrary
         public string WorkspaceFolder { get; set; }
 
         public LogMessageType LogMessageType { get; }
+
+        public string Category { get; set; }
     }
 }

@@ -195,7 +195,7 @@ namespace GitElteraLibrary
                         siteName = serverManager.Sites[0]?.Name;
                         LogManager.LogMessage("Default Web Site not found, using: " + siteName, workspaceFolder, LogMessageType.None);
                     }
-                    Configuration config =
+                    Microsoft.Web.Administration.Configuration config =
                         serverManager.GetWebConfiguration(siteName + "/" + workspaceFolder, workspaceFolder);
 
                     if (config == null)

@@ -1,4 +1,3 @@
-using GitElteraLibrary.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

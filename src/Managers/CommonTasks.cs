@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
-using GenericSettings;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

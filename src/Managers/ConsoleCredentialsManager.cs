@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using Flurl;
 using System.Net.Http;
 using System.Net;
-using GenericSettings;
 
 namespace GitElteraLibrary.Managers
 {
@@ -79,8 +78,8 @@ namespace GitElteraLibrary.Managers
         /// </summary>
         internal static async Task<Credentials> ValidateStoredCredentials()
         {
-            string accountName = SettingsManager.ProvisioningUser;
-            string password = SettingsManager.DecryptedProvisioningPassword;
+            string accountName = GenericSettings.SettingsManager.ProvisioningUser;
+            string password = GenericSettings.SettingsManager.DecryptedProvisioningPassword;
             if (string.IsNullOrEmpty(accountName) || string.IsNullOrEmpty(password)) 
                 return null;
 
@@ -145,9 +144,9 @@ namespace GitElteraLibrary.Managers
 
                         // The user and password are persisted only after the service confirms
                         // them, so a wrong password never overwrites the stored one.
-                        SettingsManager.ProvisioningUser = accountName;
-                        SettingsManager.DecryptedProvisioningPassword = password;
-                        SettingsManager.Save();
+                        GenericSettings.SettingsManager.ProvisioningUser = accountName;
+                        GenericSettings.SettingsManager.DecryptedProvisioningPassword = password;
+                        GenericSettings.SettingsManager.Save();
 
                         Credentials = new Credentials { AccountName = accountName, JwtToken = token };
                         return Credentials;
@@ -174,9 +173,9 @@ namespace GitElteraLibrary.Managers
         internal static void Logout()
         {
             Credentials = null;
-            SettingsManager.ProvisioningUser = string.Empty;
-            SettingsManager.DecryptedProvisioningPassword = string.Empty;
-            SettingsManager.Save();
+            GenericSettings.SettingsManager.ProvisioningUser = string.Empty;
+            GenericSettings.SettingsManager.DecryptedProvisioningPassword = string.Empty;
+            GenericSettings.SettingsManager.Save();
         }
     }
 }

@@ -62,7 +62,7 @@ namespace GitElteraLibrary.Managers
         public List<Repo> GetWorkspaceRepos()
         {
             List<Repo> allWorkspaceRepos = GetAllGitFoldersOnWorkspace();
-            List<Repo> allAvailableRepos = Repos.GetAllAvailableRepos();
+            List<Repo> allAvailableRepos = Repos.GetAllAvailableRepos(null);
             List<Repo> workspaceRepos = new List<Repo>();
             foreach (Repo st in allAvailableRepos)
             {
@@ -76,9 +76,9 @@ namespace GitElteraLibrary.Managers
 
         List<Repo> GetAllGitFoldersOnWorkspace()
         {
-            // This uses Standard only for Eltera, while basePath uses it for every application
+            // This uses Standard only for Development, while basePath uses it for every application
             // except Provisioning.
-            string standardStandard = elteraApplication == ElteraApplication.Eltera ? Path.Combine(workspaceFolder, "Standard") : workspaceFolder;
+            string standardStandard = elteraApplication == ElteraApplication.Development ? Path.Combine(workspaceFolder, "Standard") : workspaceFolder;
             string standardApplications = Path.Combine(workspaceFolder, "Standard", "Applications");
             DirectoryInfo diStandardStandard = new DirectoryInfo(standardStandard);
             List<DirectoryInfo> allDirectories = new List<DirectoryInfo>();

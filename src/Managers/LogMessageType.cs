@@ -8,6 +8,10 @@ namespace GitElteraLibrary.Managers
         None,
         Info,
         Error,
-        Warning
+        Warning,
+        Information,
+        Success,
+        Ok,
+        Simple
     }
 }

@@ -1,4 +1,3 @@
-using GenericSettings;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -118,7 +117,7 @@ namespace GitElteraLibrary.Managers
         /// </summary>
         internal static async Task CollectAndSendStartStatistics(ElteraApplication elteraApplication)
         {
-            SettingsManager.WorkspacePreferences.ForEach(single =>
+            GenericSettings.SettingsManager.WorkspacePreferences.ForEach(single =>
             {
                 GitManager gitManager = new GitManager(single.WorkspaceFolder, elteraApplication);
                 var repos = gitManager.GetWorkspaceRepos();
@@ -147,7 +146,7 @@ namespace GitElteraLibrary.Managers
         {
             get
             {
-                return SettingsManager.Guid;
+                return GenericSettings.SettingsManager.Guid;
             }
         }
 
@@ -160,7 +159,7 @@ namespace GitElteraLibrary.Managers
         {
             get
             {
-                return SettingsManager.Guid;
+                return GenericSettings.SettingsManager.Guid;
             }
         }
         public StatisticType StatisticType { get; set; }

@@ -1,5 +1,4 @@
 using System;
-using GenericSettings;
 using MaterialSkin;
 
 namespace GitElteraLibrary.Managers
@@ -49,16 +48,16 @@ namespace GitElteraLibrary.Managers
 
         internal void ApplyTheme()
         {
-            if (string.IsNullOrWhiteSpace(SettingsManager.LastThemeName))
+            if (string.IsNullOrWhiteSpace(GenericSettings.SettingsManager.LastThemeName))
             {
                 // First run defaults to the dark theme and records "Dark" so later starts restore
                 // it.
                 MaterialSkinManager.Instance.Theme = MaterialSkinManager.Themes.DARK;
-                SettingsManager.LastThemeName = MaterialSkinManager.Instance.Theme == MaterialSkinManager.Themes.DARK ? "Dark" : "Light";
+                GenericSettings.SettingsManager.LastThemeName = MaterialSkinManager.Instance.Theme == MaterialSkinManager.Themes.DARK ? "Dark" : "Light";
             }
             else
             {
-                MaterialSkinManager.Instance.Theme = GetTheme(SettingsManager.LastThemeName);
+                MaterialSkinManager.Instance.Theme = GetTheme(GenericSettings.SettingsManager.LastThemeName);
             }
         }
 
@@ -66,21 +65,21 @@ namespace GitElteraLibrary.Managers
         {
             MaterialSkinManager.Instance.Theme = (MaterialSkinManager.Instance.Theme == MaterialSkinManager.Themes.DARK) ? MaterialSkinManager.Themes.LIGHT : MaterialSkinManager.Themes.DARK;
 
-            SettingsManager.LastThemeName = GetThemeName(MaterialSkinManager.Instance.Theme);
+            GenericSettings.SettingsManager.LastThemeName = GetThemeName(MaterialSkinManager.Instance.Theme);
         }
 
         internal void ApplyColorScheme()
         {
-            if (string.IsNullOrWhiteSpace(SettingsManager.LastColorSchemeName))
+            if (string.IsNullOrWhiteSpace(GenericSettings.SettingsManager.LastColorSchemeName))
             {
                 MaterialSkinManager.Instance.ColorScheme = GetColorSchemeName("BlueGrey");
                 // The cast succeeds because the scheme was just set from the ElteraColorScheme
                 // list.
-                SettingsManager.LastColorSchemeName = (MaterialSkinManager.Instance.ColorScheme as ElteraColorScheme).ColorSchemeName;
+                GenericSettings.SettingsManager.LastColorSchemeName = (MaterialSkinManager.Instance.ColorScheme as ElteraColorScheme).ColorSchemeName;
             }
             else
             {
-                MaterialSkinManager.Instance.ColorScheme = GetColorSchemeName(SettingsManager.LastColorSchemeName);
+                MaterialSkinManager.Instance.ColorScheme = GetColorSchemeName(GenericSettings.SettingsManager.LastColorSchemeName);
             }
         }
     }

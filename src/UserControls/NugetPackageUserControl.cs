@@ -1,17 +1,6 @@
 using GitDevelopmentCreator;
-using GitDevelopmentCreator.Controls;
-using GitDevelopmentCreator.Controls.AutoComplete;
-using GitElteraLibrary.Controls;
-using GitElteraLibrary.Controls.AutoComplete;
-using GitElteraLibrary.Dom;
-using GitElteraLibrary.Extensions;
 using GitElteraLibrary.Managers;
-using GitElteraLibrary.Managers.AzureDevOps.Interfaces;
-using GitElteraLibrary.Managers.IISManager.Interfaces;
 using GitElteraLibrary.Managers.MelsaviaCli.Interfaces;
-using GitElteraLibrary.Managers.MelsaviaCli.Managers;
-using GitElteraLibrary.Models;
-using GitElteraLibrary.Models.Docker;
 using MaterialSkin.Controls;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,8 @@
+namespace GitElteraLibrary.Managers
+{
+    public class InstanceInfo
+    {
+        public string InstanceKey { get; set; }
+        public string SecurityValue { get; set; }
+    }
+}

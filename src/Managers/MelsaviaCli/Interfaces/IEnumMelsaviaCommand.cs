@@ -1,0 +1,6 @@
+namespace GitElteraLibrary.Managers.MelsaviaCli.Interfaces
+{
+	public interface IEnumMelsaviaCommand : IMelsaviaCommand, IMelsaviaNugetVersionChecker
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace GitElteraLibrary.Managers.MelsaviaCli.Interfaces
+{
+	public interface IWebMethodsMelsaviaCommand : IMelsaviaCommand, IMelsaviaNugetVersionChecker
+	{
+	}
+}
