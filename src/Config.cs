@@ -13,6 +13,7 @@ namespace GitElteraLibrary
         public string GWAMConsoleDomain { get; set; }
         public bool InstanceForDeveloperOnly { get; set; }
         public string StatsServer { get; set; } = string.Empty;
+        public string GitHubApiUrl { get; set; } = "https://api.github.com";
         public string InstanceKey { get; set; }
         public string SecurityValue { get; set; }
 

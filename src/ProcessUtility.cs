@@ -48,13 +48,13 @@ namespace GitElteraLibrary
                     proc.Exited += Proc_Exited;
                     if (!createWindow && !useShellExecute)
                     {
-                        proc.BeginErrorReadLine();           // reindirizza output standard, altrimenti va in default su log base
-                        proc.BeginOutputReadLine();
                         proc.OutputDataReceived += proc_OutputDataReceived;
                         proc.ErrorDataReceived += proc_OutputDataReceived;
+                        proc.BeginErrorReadLine();           // reindirizza output standard, altrimenti va in default su log base
+                        proc.BeginOutputReadLine();
                     }
 
-                    proc.WaitForExit(int.MaxValue);
+                    proc.WaitForExit();
 
                     return proc.ExitCode == 0;
                 }

@@ -55,8 +55,9 @@ namespace GitElteraLibrary.Forms
         {
             base.OnClosing(e);
             // This pairs with AddFormToMaterial in the constructor, so the MaterialSkin manager
-            // stops tracking this form.
+            // stops tracking this form, and the log stops writing to it.
             MateriaSkinFactory.RemoveFromMaterial(this);
+            LogManager.LogToOutput -= LogManager_LogToOutput;
         }
         private async void btnActivatedModule_Click(object sender, EventArgs e)
         {
@@ -254,7 +255,7 @@ namespace GitElteraLibrary.Forms
                 var database = new DatabaseClass()
                 {
                     InstanceKey = instanceInfo.InstanceKey,
-                    SubscriptionKey = subscriptionDatabase.InstanceKey,
+                    SubscriptionKey = subscriptionDatabase.SubscriptionKey,
                     Name = subscriptionDatabase.Name,
                     Dbserver = subscriptionDatabase.Dbserver,
                     Dbname = subscriptionDatabase.Dbname,
@@ -297,7 +298,7 @@ namespace GitElteraLibrary.Forms
                     Database = new DatabaseClass()
                     {
                         InstanceKey = instanceInfo.InstanceKey,
-                        SubscriptionKey = subscriptionDatabase.InstanceKey,
+                        SubscriptionKey = subscriptionDatabase.SubscriptionKey,
                         Name = subscriptionDatabase.Name,
                         Dbserver = subscriptionDatabase.Dbserver,
                         Dbname = subscriptionDatabase.Dbname,

@@ -51,6 +51,9 @@ namespace GitElteraLibrary.Forms
             this.lblCurrentInstanceKey = new MaterialSkin.Controls.MaterialLabel();
             this.txtCurrentInstance = new MaterialSkin.Controls.MaterialSingleLineTextField();
             this.gbxOther = new System.Windows.Forms.GroupBox();
+            this.btnManageSubscriptions = new MaterialSkin.Controls.MaterialRaisedButton();
+            this.btnLogout = new MaterialSkin.Controls.MaterialRaisedButton();
+            this.btnCancel = new MaterialSkin.Controls.MaterialRaisedButton();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.gbxProvisioning.SuspendLayout();
@@ -302,6 +305,8 @@ namespace GitElteraLibrary.Forms
             // 
             // gbxProvisioning
             // 
+            this.gbxProvisioning.Controls.Add(this.btnManageSubscriptions);
+            this.gbxProvisioning.Controls.Add(this.btnLogout);
             this.gbxProvisioning.Controls.Add(this.btnRegisterInstance);
             this.gbxProvisioning.Controls.Add(this.lblCurrentInstanceKey);
             this.gbxProvisioning.Controls.Add(this.txtCurrentInstance);
@@ -327,6 +332,37 @@ namespace GitElteraLibrary.Forms
             this.btnRegisterInstance.Text = "Register instance for provisioning";
             this.btnRegisterInstance.UseVisualStyleBackColor = true;
             this.btnRegisterInstance.Click += new System.EventHandler(this.btnRegisterInstance_Click);
+            // 
+            // btnManageSubscriptions
+            // 
+            this.btnManageSubscriptions.Location = new System.Drawing.Point(319, 52);
+            this.btnManageSubscriptions.Name = "btnManageSubscriptions";
+            this.btnManageSubscriptions.Primary = true;
+            this.btnManageSubscriptions.Size = new System.Drawing.Size(170, 30);
+            this.btnManageSubscriptions.TabIndex = 41;
+            this.btnManageSubscriptions.Text = "Manage subscriptions";
+            this.btnManageSubscriptions.Click += new System.EventHandler(this.btnManageSubscriptions_Click);
+            // 
+            // btnLogout
+            // 
+            this.btnLogout.Location = new System.Drawing.Point(497, 52);
+            this.btnLogout.Name = "btnLogout";
+            this.btnLogout.Primary = false;
+            this.btnLogout.Size = new System.Drawing.Size(90, 30);
+            this.btnLogout.TabIndex = 42;
+            this.btnLogout.Text = "Logout";
+            this.btnLogout.Click += new System.EventHandler(this.btnLogout_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Location = new System.Drawing.Point(830, 330);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Primary = false;
+            this.btnCancel.Size = new System.Drawing.Size(74, 36);
+            this.btnCancel.TabIndex = 6;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // lblCurrentInstanceKey
             // 
@@ -376,11 +412,13 @@ namespace GitElteraLibrary.Forms
             // SettingsWindow
             // 
             this.AcceptButton = this.btnClose;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(989, 383);
             this.Controls.Add(this.gbxOther);
             this.Controls.Add(this.gbxProvisioning);
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnClose);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "SettingsWindow";
@@ -420,5 +458,8 @@ namespace GitElteraLibrary.Forms
         private MaterialSkin.Controls.MaterialLabel lblCurrentInstanceKey;
         private MaterialSkin.Controls.MaterialSingleLineTextField txtCurrentInstance;
         private MaterialSkin.Controls.MaterialRaisedButton btnRegisterInstance;
+        private MaterialSkin.Controls.MaterialRaisedButton btnManageSubscriptions;
+        private MaterialSkin.Controls.MaterialRaisedButton btnLogout;
+        private MaterialSkin.Controls.MaterialRaisedButton btnCancel;
     }
 }

@@ -1,4 +1,5 @@
 using CredentialManagement;
+using Flurl;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -93,7 +94,7 @@ namespace GitElteraLibrary.Managers
 
                     // Only status 401 is treated as rejection; other error codes still fall
                     // through to the header lookup.
-                    System.Net.Http.HttpResponseMessage response = await httpClient.GetAsync("https://api.github.com/notifications");
+                    System.Net.Http.HttpResponseMessage response = await httpClient.GetAsync(Url.Combine(ConfigManager.ConfigInstance.GitHubApiUrl, "notifications"));
                     if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                         return string.Empty;
 

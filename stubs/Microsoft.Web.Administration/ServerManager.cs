@@ -170,6 +170,83 @@ namespace Microsoft.Web.Administration
         }
 
         public string Name => (string)Element.Attribute("name");
+
+        public ApplicationCollection Applications => new ApplicationCollection(Element);
+    }
+
+    /// <summary>The elements of one kind under a parent, found by their path.</summary>
+    public abstract class PathElementCollection<T> where T : ConfigurationElement
+    {
+        readonly XElement parent;
+        readonly string elementName;
+
+        internal PathElementCollection(XElement parent, string elementName)
+        {
+            this.parent = parent;
+            this.elementName = elementName;
+        }
+
+        protected abstract T Wrap(XElement element);
+
+        public T this[string path]
+        {
+            get
+            {
+                XElement element = parent.Elements(elementName).FirstOrDefault(e => string.Equals((string)e.Attribute("path"), path, StringComparison.OrdinalIgnoreCase));
+                return element == null ? null : Wrap(element);
+            }
+        }
+
+        public int Count => parent.Elements(elementName).Count();
+
+        public T Add(string path, string physicalPath)
+        {
+            if (this[path] != null)
+                throw new InvalidOperationException("Cannot add duplicate collection entry with path '" + path + "'");
+            var element = new XElement(elementName, new XAttribute("path", path), new XAttribute("physicalPath", physicalPath));
+            parent.Add(element);
+            return Wrap(element);
+        }
+    }
+
+    public class Application : ConfigurationElement
+    {
+        public Application(XElement element) : base(element)
+        {
+        }
+
+        public string Path => (string)Element.Attribute("path");
+
+        public VirtualDirectoryCollection VirtualDirectories => new VirtualDirectoryCollection(Element);
+    }
+
+    public class ApplicationCollection : PathElementCollection<Application>
+    {
+        internal ApplicationCollection(XElement site) : base(site, "application")
+        {
+        }
+
+        protected override Application Wrap(XElement element) => new Application(element);
+    }
+
+    public class VirtualDirectory : ConfigurationElement
+    {
+        public VirtualDirectory(XElement element) : base(element)
+        {
+        }
+
+        public string Path => (string)Element.Attribute("path");
+
+        public string PhysicalPath => (string)Element.Attribute("physicalPath");
+    }
+
+    public class VirtualDirectoryCollection : PathElementCollection<VirtualDirectory>
+    {
+        internal VirtualDirectoryCollection(XElement application) : base(application, "virtualDirectory")
+        {
+        }
+
+        protected override VirtualDirectory Wrap(XElement element) => new VirtualDirectory(element);
     }
 
     public class SiteCollection : IEnumerable<Site>
