@@ -53,7 +53,10 @@ namespace GitDevelopmentCreator.Tests
             WriteFragment(workspace, "ERP", "Retail", "<Applications calType=\"WMRC\"><Application name=\"ERP\"><Module name=\"Retail\"/></Application></Applications>");
             WriteFragment(workspace, "ERP", "NoCal", "<Applications><Application name=\"ERP\"><Module name=\"NoCal\"/></Application></Applications>");
 
-            var token = JObject.Parse(new GenerateSubscriptionTokenMultiCountry(new List<string> { "Base", "Retail", "NoCal" }).GetJson2(workspace, "K", "IT", "2"));
+            string json = new GenerateSubscriptionTokenMultiCountry(new List<string> { "Base", "Retail", "NoCal" }).GetJson2(workspace, "K", "IT", "2");
+            var token = JObject.Parse(json);
+
+            Assert.DoesNotContain(",]", json);
 
             var calTypes = token["caltypes"].Select(c => (int)c["calType"]).OrderBy(c => c).ToList();
             Assert.Equal(new[] { (int)CalTypes.FULL, (int)CalTypes.WMRC }, calTypes);

@@ -44,11 +44,20 @@ namespace GitDevelopmentCreator.Tests
             {
                 try
                 {
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
                     Task task = body();
                     while (!task.IsCompleted)
                     {
                         Application.DoEvents();
                         Thread.Sleep(5);
+                        // A dialog that nobody answers would hang the run: it is closed, then the test fails.
+                        if (watch.Elapsed > TimeSpan.FromSeconds(60))
+                        {
+                            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                                form.Close();
+                            if (watch.Elapsed > TimeSpan.FromSeconds(70))
+                                throw new TimeoutException("The test did not end");
+                        }
                     }
                     task.GetAwaiter().GetResult();
                 }
@@ -59,7 +68,10 @@ namespace GitDevelopmentCreator.Tests
                 finally
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        form.Close();
                         form.Dispose();
+                    }
                     done.Set();
                 }
             });

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 namespace GitElteraLibrary.Managers
 {
     /// <summary>
-    /// The countries a subscription can be activated for: the text shown, then the ISO code.
+    /// The countries a subscription can be activated for: the text shown, then the ISO code, in the
+    /// order of the text, as the sorted combos show them.
     /// </summary>
     public static class Countries
     {
@@ -11,24 +12,25 @@ namespace GitElteraLibrary.Managers
         {
             return new Dictionary<string, string>
             {
-                { "Italy", "IT" },
-                { "Germany", "DE" },
+                { "Austria", "AT" },
+                { "Brazil", "BR" },
+                { "Bulgaria", "BG" },
                 { "France", "FR" },
+                { "Germany", "DE" },
+                { "Italy", "IT" },
+                { "Poland", "PL" },
+                { "Romania", "RO" },
                 { "Spain", "ES" },
                 { "Switzerland", "CH" },
-                { "Austria", "AT" },
-                { "Romania", "RO" },
-                { "Poland", "PL" },
-                { "Bulgaria", "BG" },
                 { "United Kingdom", "GB" },
-                { "United States", "US" },
-                { "Brazil", "BR" }
+                { "United States", "US" }
             };
         }
     }
 
     /// <summary>
-    /// The database providers: the text shown, then the number the subscription token's "db" carries.
+    /// The database providers: the text shown, in its order, then the number the subscription
+    /// token's "db" carries.
     /// </summary>
     public static class Providers
     {
@@ -36,8 +38,8 @@ namespace GitElteraLibrary.Managers
         {
             return new Dictionary<string, string>
             {
-                { "SQL Server", "1" },
-                { "PostgreSQL", "2" }
+                { "PostgreSQL", "2" },
+                { "SQL Server", "1" }
             };
         }
     }

@@ -89,8 +89,9 @@ namespace GitElteraLibrary.Managers
             globalJson = globalJson.Remove(globalJson.Length - 1, 1);
 
             // Key, country and dbprovider are inserted without escaping; dbprovider goes in
-            // unquoted, so it must already be a JSON value such as a number.
-            var _json = @"{""products"":[{""id"":""MC"",""name"":""MC"",""tag"":""polpo""}],""modules"":{""module"":[" + globalJson?.ToString() + @"]},""subscriptionKey"":""" + key + @""",""db"":" + dbprovider + @",""country"":""" + country + @""",""mode"":0,""caltypes"":[" + caldefinition.ToString() + @"],""industryVersion"":""0"",""industryCode"":""DVLP"",""industryName"":""DEVELOPMENT"",""edition"":""pro""}";
+            // unquoted, so it must already be a JSON value such as a number. The calType entries
+            // lose their trailing comma here.
+            var _json = @"{""products"":[{""id"":""MC"",""name"":""MC"",""tag"":""polpo""}],""modules"":{""module"":[" + globalJson?.ToString() + @"]},""subscriptionKey"":""" + key + @""",""db"":" + dbprovider + @",""country"":""" + country + @""",""mode"":0,""caltypes"":[" + caldefinition.ToString().TrimEnd(',') + @"],""industryVersion"":""0"",""industryCode"":""DVLP"",""industryName"":""DEVELOPMENT"",""edition"":""pro""}";
             return _json;
         }
 
