@@ -142,7 +142,8 @@ namespace GitElteraLibrary.Forms
             base.Dispose(disposing);
         }
 
-        private static void PlaceRow(MaterialLabel label, Control field, string name, string text, int top, int tabIndex)
+        /// <summary>Lays out a label and its field on one row of a dialog.</summary>
+        internal static void PlaceRow(MaterialLabel label, Control field, string name, string text, int top, int tabIndex, int fieldLeft = 160, int fieldWidth = 313)
         {
             label.AutoSize = true;
             label.Font = new Font("Roboto", 11f);
@@ -151,9 +152,9 @@ namespace GitElteraLibrary.Forms
             label.Text = text;
             field.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             field.Font = new Font("Microsoft Sans Serif", 11f);
-            field.Location = new Point(160, top);
+            field.Location = new Point(fieldLeft, top);
             field.Name = (field is ComboBox ? "cmb" : "txt") + name;
-            field.Size = new Size(313, 23);
+            field.Size = new Size(fieldWidth, 23);
             field.TabIndex = tabIndex;
         }
 

@@ -45,10 +45,27 @@ namespace MaterialSkin.Controls
         public string Hint { get; set; }
     }
 
+    /// <summary>A tab control whose own tab strip is hidden: a MaterialTabSelector shows the tabs.</summary>
     public class MaterialTabControl : TabControl
     {
         [Browsable(false)] public int Depth { get; set; }
         [Browsable(false)] public MouseState MouseState { get; set; }
+
+        public MaterialTabControl()
+        {
+            Appearance = TabAppearance.FlatButtons;
+            ItemSize = new Size(0, 1);
+            SizeMode = TabSizeMode.Fixed;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Under Mono a selection made before the handle exists raises no SelectedIndexChanged,
+            // as it does on Windows; it is announced here.
+            if (SelectedIndex >= 0)
+                OnSelectedIndexChanged(EventArgs.Empty);
+        }
     }
 
     /// <summary>Draws the titles of its tab control's pages and selects the one clicked.</summary>

@@ -1,15 +1,16 @@
 #!/bin/sh
 # Stand-in for Visual Studio's devenv.com / devenv.exe (not on this host): prints what it was asked
-# and succeeds, failing when the solution or project it names is missing.
+# and succeeds, failing when the solution or project it names is missing. It takes Windows paths,
+# so backslashes are read as folder separators.
 name=$(basename "$0")
 for arg in "$@"; do
-  case "$arg" in
+  file=$(printf '%s' "$arg" | tr '\\' '/')
+  case "$file" in
     *.sln|*.csproj|*.vcxproj)
-      if [ ! -f "$arg" ]; then
-        echo "$name: $arg not found" >&2
+      if [ ! -f "$file" ]; then
+        printf '%s: %s not found\n' "$name" "$file" >&2
         exit 1
       fi ;;
   esac
 done
-echo "$name $*"
-echo "$name: done"
+printf '%s %s\n%s: done\n' "$name" "$*" "$name"
