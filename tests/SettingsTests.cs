@@ -30,7 +30,7 @@ namespace GitDevelopmentCreator.Tests
             Assert.Equal("s3cret-Pa55", loaded.DecryptedProvisioningPassword);
             Assert.Equal("Light", loaded.LastThemeName);
             Assert.Equal(4300, loaded.WorkspacePreferences.Find(p => p.WorkspaceFolder == "/work/ws1").AngularServerPort);
-            Assert.Equal("Sales", loaded.MyActivations[0].Modules[0]);
+            Assert.Equal("Sales", loaded.MyActivations.Find(a => a.SubscriptionKey == "SUB").Modules[0]);
             string file = Path.Combine(TestEnvironment.Root, ".config", "GitDevelopmentCreator", "settings.xml");
             Assert.DoesNotContain("s3cret-Pa55", File.ReadAllText(file));
         }

@@ -66,7 +66,19 @@ namespace GitDevelopmentCreator.Tests
             string work = NewFolder("seed-" + name);
             Git(work, "init -q -b develop");
             File.WriteAllText(Path.Combine(work, "README.md"), name + Environment.NewLine);
+            // Every repository gets what the row actions look for: its solution, a script folder,
+            // a library project, a microservice folder and a melsavia.exe test tool.
+            File.WriteAllText(Path.Combine(work, name + ".sln"), "");
+            Directory.CreateDirectory(Path.Combine(work, "script"));
+            File.WriteAllText(Path.Combine(work, "script", "build.bat"), "echo built");
+            Directory.CreateDirectory(Path.Combine(work, "Framework", "TbJson"));
+            File.WriteAllText(Path.Combine(work, "Framework", "TbJson", "TbJson.csproj"), "<Project Sdk=\"Microsoft.NET.Sdk\"><PropertyGroup><OutputPath>bin</OutputPath></PropertyGroup></Project>");
+            Directory.CreateDirectory(Path.Combine(work, name));
+            File.WriteAllText(Path.Combine(work, name, "service.txt"), name);
+            Directory.CreateDirectory(Path.Combine(work, "dist"));
+            File.WriteAllText(Path.Combine(work, "dist", "melsavia.exe"), "#!/bin/sh\necho melsavia ran with $*\n");
             Git(work, "add .");
+            Git(work, "update-index --chmod=+x dist/melsavia.exe");
             Git(work, "commit -q -m initial");
             foreach (string branch in branches)
                 Git(work, "branch " + branch);
