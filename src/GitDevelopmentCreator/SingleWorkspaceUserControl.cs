@@ -134,6 +134,7 @@ namespace GitDevelopmentCreator
 
         public void GenerateLog()
         {
+            Directory.CreateDirectory(WorkspaceFolder);
             File.WriteAllText(Path.Combine(WorkspaceFolder, "GitDevelopmentCreator.log"), logger.Text);
         }
 
