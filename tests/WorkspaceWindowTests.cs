@@ -165,10 +165,11 @@ namespace GitDevelopmentCreator.Tests
         {
             string valid = Workspace("TaskBuilder");
             string invalid = TestEnvironment.NewFolder("not-a-workspace");
-            SaveSettings(null);
+            SaveSettings(null, Workspace("TaskBuilder"));
             Ui.Run(async () =>
             {
                 var window = await Start();
+                var old = Control(window);
                 var check = typeof(ManageWorkspace).GetMethod("CheckIfValidWorkspace", BindingFlags.NonPublic | BindingFlags.Instance);
                 var add = typeof(ManageWorkspace).GetMethod("AddAndSetWorkspace", BindingFlags.NonPublic | BindingFlags.Instance);
                 var arguments = new object[] { invalid, null };
@@ -178,7 +179,9 @@ namespace GitDevelopmentCreator.Tests
 
                 add.Invoke(window, new[] { arguments[1] });
                 await Ui.Until(() => Control(window)?.WorkspaceFolder == valid, "the added workspace");
-                Assert.Single(GenericSettings.SettingsManager.WorkspacePreferences);
+                Assert.Equal(2, GenericSettings.SettingsManager.WorkspacePreferences.Count);
+                Assert.True(Control(window).Visible);
+                Assert.False(old.Visible);
             });
         }
 

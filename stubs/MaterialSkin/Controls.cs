@@ -66,6 +66,15 @@ namespace MaterialSkin.Controls
             if (SelectedIndex >= 0)
                 OnSelectedIndexChanged(EventArgs.Empty);
         }
+
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            // Under Mono the page selected before SelectedIndex = -1 stays visible over the next one.
+            foreach (TabPage page in TabPages)
+                if (page != SelectedTab)
+                    page.Hide();
+            base.OnSelectedIndexChanged(e);
+        }
     }
 
     /// <summary>Draws the titles of its tab control's pages and selects the one clicked.</summary>
