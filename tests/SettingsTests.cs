@@ -60,6 +60,7 @@ namespace GitDevelopmentCreator.Tests
             Assert.DoesNotContain(desktop, r => r.RepoType == ConstStrings.Cloud);
             Assert.Contains(desktop, r => r.Name == ConstStrings.TaskBuilder && r.Mandatory);
             Assert.Contains(cloud, r => r.Name == ConstStrings.TaskBuilder);
+            Assert.Contains(cloud, r => r.WorkingDir == "Applications");
             Assert.Equal(Repos.GetAllAvailableRepos(null).Count, cloud.Count + desktop.Count - cloud.FindAll(r => string.IsNullOrEmpty(r.RepoType)).Count);
         }
     }
