@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -77,6 +79,34 @@ namespace GitDevelopmentCreator.Tests
                 Assert.Equal("listed_b", Ui.Find<MaterialLabel>(dialog, "lblDatabaseName").Text);
                 Assert.Equal("localhost", Ui.Find<MaterialLabel>(dialog, "lblDatabaseServer").Text);
                 Assert.Equal("listed_b description", ((SubscriptionInfo)list.SelectedItem).Description);
+            });
+        }
+
+        [Fact]
+        public void TheSubscriptionsClosedDuringTheirFirstLoadNoLongerTakeTheLog()
+        {
+            string provisioning = ConfigManager.ConfigInstance.ProvisioningApiUrl;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Ui.Run(async () =>
+            {
+                await LoginAndRegister();
+                ConfigManager.ConfigInstance.ProvisioningApiUrl = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+                try
+                {
+                    var dialog = new ManageSubscriptions(ElteraApplication.Development, preferences, instanceInfo);
+                    dialog.Show();
+                    // The list is still being fetched when the dialog closes; the fetch then fails.
+                    using (await listener.AcceptTcpClientAsync())
+                        dialog.Close();
+                    await Task.Delay(500);
+                    LogManager.LogMessage("after closing", workspace);
+                }
+                finally
+                {
+                    listener.Stop();
+                    ConfigManager.ConfigInstance.ProvisioningApiUrl = provisioning;
+                }
             });
         }
 

@@ -83,9 +83,9 @@ namespace GitElteraLibrary.Forms
             // This must run before the first SetButtons call, because SetButtons sets Visible on
             // the menu items that are created here.
             PrepareOthersMenu();
+            LogManager.LogToOutput += LogManager_LogToOutput;
             await ReloadSubscriptions();
             SetButtons();
-            LogManager.LogToOutput += LogManager_LogToOutput;
 
         }
         private async Task ReloadSubscriptions()
@@ -105,8 +105,9 @@ namespace GitElteraLibrary.Forms
                     this.cmbSubscriptions.SelectedIndex = 0;
                 }
             }
-            catch
+            catch (Exception exception)
             {
+                LogManager.LogMessage(exception.Message, workspaceFolder, LogMessageType.Error);
             }
         }
 
@@ -150,7 +151,8 @@ namespace GitElteraLibrary.Forms
         {
             // LogToOutput may be raised off the UI thread, so the work is posted to the form's
             // thread. BeginInvoke needs a window handle, which is why the handler is attached only
-            // in OnShown.
+            // in OnShown, before its first await, so that closing the dialog during the first
+            // load detaches it.
             BeginInvoke(new MethodInvoker(() =>
             {
                 // Several workspaces share the static LogManager event. Only messages whose folder
@@ -226,8 +228,9 @@ namespace GitElteraLibrary.Forms
                 SetButtons();
 
             }
-            catch
+            catch (Exception exception)
             {
+                LogManager.LogMessage(exception.Message, workspaceFolder, LogMessageType.Error);
             }
         }
         /// <summary>
@@ -354,12 +357,14 @@ namespace GitElteraLibrary.Forms
                 }
                 else
                 {
-                    LogManager.LogMessage(res.Message, this.workspaceFolder, LogMessageType.Info);
+                    LogManager.LogMessage(res.Message, this.workspaceFolder, LogMessageType.Error);
                 }
                 this.SetLoading(false);
             }
-            catch
+            catch (Exception exception)
             {
+                LogManager.LogMessage(exception.Message, workspaceFolder, LogMessageType.Error);
+                this.SetLoading(false);
             }
         }
 
@@ -379,8 +384,10 @@ namespace GitElteraLibrary.Forms
                 LogManager.LogMessage(res.Messages, workspaceFolder, res.Result ? LogMessageType.Info : LogMessageType.Error);
                 this.SetLoading(false);
             }
-            catch
+            catch (Exception exception)
             {
+                LogManager.LogMessage(exception.Message, workspaceFolder, LogMessageType.Error);
+                this.SetLoading(false);
             }
         }
         private async void btnCreateSubscription_Click(object sender, EventArgs e)
@@ -399,8 +406,10 @@ namespace GitElteraLibrary.Forms
                 SetButtons();
                 this.SetLoading(false);
             }
-            catch
+            catch (Exception exception)
             {
+                LogManager.LogMessage(exception.Message, workspaceFolder, LogMessageType.Error);
+                this.SetLoading(false);
             }
         }
         private async void cmbSubscriptions_SelectedIndexChanged(object sender, EventArgs e)

@@ -212,9 +212,10 @@ namespace GitElteraLibrary.Forms
             MateriaSkinFactory.RemoveFromMaterial(this);
 
             // These are static events. Detaching them stops a closed form from receiving procedure
-            // notifications.
+            // and credentials notifications.
             WindowStateManagement.ProcedureCompleted -= WindowStateManagement_ProcedureCompleted;
             WindowStateManagement.ProcedureStarted -= WindowStateManagement_ProcedureStarted;
+            ConsoleCredentialsManager.CredentialsChanged -= ConsoleCredentialsManager_CredentialsChanged;
         }
 
         protected override void OnClosed(EventArgs e)
@@ -483,23 +484,24 @@ namespace GitElteraLibrary.Forms
 
         private void AddExistingWorkspace()
         {
-            FolderBrowserDialog fbd = new FolderBrowserDialog()
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog()
             {
                 RootFolder = System.Environment.SpecialFolder.Desktop,
                 SelectedPath = @"c:\",
                 ShowNewFolderButton = false
-            };
-
-            if (fbd.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+            })
             {
-                string workspace;
-                if (!this.CheckIfValidWorkspace(fbd.SelectedPath, out workspace))
+                if (fbd.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
-                    MessageBox.Show("The selected folder does not contain a valid taskbuilder workspace");
-                    return;
-                }
+                    string workspace;
+                    if (!this.CheckIfValidWorkspace(fbd.SelectedPath, out workspace))
+                    {
+                        MessageBox.Show("The selected folder does not contain a valid taskbuilder workspace");
+                        return;
+                    }
 
-                this.AddAndSetWorkspace(workspace);
+                    this.AddAndSetWorkspace(workspace);
+                }
             }
         }
 
@@ -523,8 +525,9 @@ namespace GitElteraLibrary.Forms
                 this.tabber.SelectedTab = wi;
                 this.themeManager.ApplyTheme();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -554,8 +557,9 @@ namespace GitElteraLibrary.Forms
                 wi.Inizialize();
                 wi.SingleWorkspaceUserControl.CheckActiveBranches();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion

@@ -156,13 +156,16 @@ namespace GitElteraLibrary.Forms
                 var r = await GwamManager.SaveSubscriptionToken(workspaceFolder, instanceInfo, subscriptionToken, subscriptionInfo.SubscriptionKey, CIstring);
                 if(!r)
                 {
-                    labelError.Text = String.Empty;
+                    labelError.Text = "Error saving the subscription token";
                     return;
                 }
                 labelError.Text = String.Empty;
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
-            catch { }
+            catch (Exception exception)
+            {
+                labelError.Text = exception.Message;
+            }
         }
 
         string GetConfigurableFunctionalities()

@@ -124,7 +124,10 @@ namespace GitElteraLibrary.Forms
                     MessageBox.Show("Error creating virtual folders", "Info", MessageBoxButtons.OK);
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                LogManager.LogMessage(ex.Message, _preferences.WorkspaceFolder, LogMessageType.Error);
+            }
         }
 
         private void btnManageSubscriptions_Click(object sender, EventArgs e)
@@ -161,7 +164,11 @@ namespace GitElteraLibrary.Forms
                 txtCurrentInstance.Text = _instanceInfo?.InstanceKey;
                 SetButtons();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                LogManager.LogMessage("Instance registration failed: " + ex.Message, _preferences.WorkspaceFolder, LogMessageType.Error);
+                SetButtons();
+            }
         }
 
         private void btnLogout_Click(object sender, EventArgs e)
