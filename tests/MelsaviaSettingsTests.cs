@@ -9,7 +9,7 @@ namespace GitDevelopmentCreator.Tests
 {
     public class MelsaviaSettingsTests
     {
-        const string Workspace = "/ws";
+        const string Workspace = "/my ws";
 
         static string Output(string kind)
         {
@@ -26,10 +26,10 @@ namespace GitDevelopmentCreator.Tests
         {
             var settings = NewSettings();
 
-            Assert.Equal("/em  -create " + Workspace + " " + Output("Enums") + " -tbflibrary:develop", settings.GetCommandArgs(MelsaviaConsts.EnumsAction));
-            Assert.Equal("/mm  -o:" + Output("Model") + " -tv:develop -c ", settings.GetCommandArgs(MelsaviaConsts.DataModelAction));
-            Assert.Equal("/wm  -o:" + Output("WebMethods") + " -tbbridge:develop ", settings.GetCommandArgs(MelsaviaConsts.WebMethodsAction));
-            Assert.Equal("/tbde  -i:" + Workspace + " -o:" + Output("Tbde") + " -v:1.0 ", settings.GetCommandArgs(MelsaviaConsts.TbdeAction));
+            Assert.Equal("/em  -create \"" + Workspace + "\" \"" + Output("Enums") + "\" -tbflibrary:develop", settings.GetCommandArgs(MelsaviaConsts.EnumsAction));
+            Assert.Equal("/mm  -o:\"" + Output("Model") + "\" -tv:develop -c ", settings.GetCommandArgs(MelsaviaConsts.DataModelAction));
+            Assert.Equal("/wm  -o:\"" + Output("WebMethods") + "\" -tbbridge:develop ", settings.GetCommandArgs(MelsaviaConsts.WebMethodsAction));
+            Assert.Equal("/tbde  -i:\"" + Workspace + "\" -o:\"" + Output("Tbde") + "\" -v:1.0 ", settings.GetCommandArgs(MelsaviaConsts.TbdeAction));
             Assert.Throws<Exception>(() => settings.GetCommandArgs("/xx "));
         }
 
@@ -46,7 +46,7 @@ namespace GitDevelopmentCreator.Tests
             nuget.PublishNugetVersionIncrementType = VersionIncrementType.Minor;
             nuget.PublishNugetInizializeVersion = "2.1.0";
 
-            Assert.Equal("/mm  -o:" + Output("Model") + " -tv:release -ignoreDCN  -np:*.*.*-local -npo:" + Path.Combine(Workspace, "Nuget") + " -npp:Minor -npi:2.1.0",
+            Assert.Equal("/mm  -o:\"" + Output("Model") + "\" -tv:release -ignoreDCN  -np:*.*.*-local -npo:\"" + Path.Combine(Workspace, "Nuget") + "\" -npp:Minor -npi:2.1.0",
                 settings.GetCommandArgs(MelsaviaConsts.DataModelAction));
         }
 

@@ -64,6 +64,20 @@ namespace GitDevelopmentCreator.Tests
         }
 
         [Fact]
+        public void EachDocumentHoldsOnlyItsOwnEntriesAndMayHaveNoModule()
+        {
+            string workspace = TestEnvironment.NewFolder("token");
+            WriteFragment(workspace, "ERP", "Sales", "<Applications calType=\"FULL\"><Application name=\"ERP\"><Module name=\"Sales\"><Allow iso=\"IT\"/></Module></Application></Applications>");
+            var generator = new GenerateSubscriptionTokenMultiCountry(new List<string> { "Sales" });
+
+            string first = generator.GetJson2(workspace, "K", "IT", "1");
+            Assert.Equal(first, generator.GetJson2(workspace, "K", "IT", "1"));
+
+            var france = JObject.Parse(generator.GetJson2(workspace, "K", "FR", "1"));
+            Assert.Empty(Fragments(france));
+        }
+
+        [Fact]
         public void AFragmentListedByTwoApplicationsIsSentOnce()
         {
             string workspace = TestEnvironment.NewFolder("token");

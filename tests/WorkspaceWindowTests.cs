@@ -376,6 +376,23 @@ namespace GitDevelopmentCreator.Tests
         }
 
         [Fact]
+        public async Task SalesModulesAreCryptedFromAWorkspaceWhosePathHasASpace()
+        {
+            string workspace = TestEnvironment.NewFolder("crypted modules");
+            string crypter = Path.Combine(workspace, "Standard", "TaskBuilder", "Framework", "TbUtility", "smCrypter", "smCrypter.exe");
+            string modules = Path.Combine(workspace, "Standard\\Applications\\ERP\\Solutions\\Modules");
+            Directory.CreateDirectory(Path.GetDirectoryName(crypter));
+            Directory.CreateDirectory(modules);
+            File.WriteAllText(crypter, "#!/bin/sh\nprintf '[%s]\\n' \"$@\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + crypter + "\"").WaitForExit();
+            using (var log = new LogCapture(workspace))
+            {
+                Assert.True(await new BuildManager(new SingleWorkspacePreferences(workspace)).BuildCsmSolution(new Repo { Name = "ERP", CsmSolutionName = "Sales" }, workspace));
+                Assert.True(log.WaitFor("[" + modules + "]"), log.Text);
+            }
+        }
+
+        [Fact]
         public void ToolsStartInTheRepositoryFolders()
         {
             string workspace = Workspace("TaskBuilder", "micro-database-management");

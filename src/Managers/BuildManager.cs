@@ -144,7 +144,7 @@ namespace GitElteraLibrary.Managers
                     return false;
 
                 // Each argument ends with a space so the next one can be appended.
-                crypterArguments += string.Format("/crypterUrl {0} /salesModulesFolderPath {1} /solutionName {2} ", GenericSettings.CrypterUrl, salesModulesFolderPath, item.CsmSolutionName);
+                crypterArguments += string.Format("/crypterUrl {0} /salesModulesFolderPath \"{1}\" /solutionName {2} ", GenericSettings.CrypterUrl, salesModulesFolderPath, item.CsmSolutionName);
 
 
                 ProcessStartInfo psicrypter = new ProcessStartInfo(smCrypterPath, crypterArguments);

@@ -111,8 +111,8 @@ namespace GitElteraLibrary.Managers
             var jsonFromFile = File.ReadAllText(destPath);
             JObject jsonObj = JObject.Parse(jsonFromFile);
             // The key is upper-cased on read so comparisons do not depend on how it was stored; a
-            // missing property yields null.
-            string InstanceKey = jsonObj["InstanceKey"]?.Value<string>().ToUpperInvariant();
+            // missing or null property yields null.
+            string InstanceKey = jsonObj["InstanceKey"]?.Value<string>()?.ToUpperInvariant();
             string securityValue = jsonObj["securityValue"]?.Value<string>();
 
             return new InstanceInfo()
@@ -123,8 +123,8 @@ namespace GitElteraLibrary.Managers
         }
 
         /// <summary>
-        /// Always returns true; delete or write failures are only logged. The old file is deleted
-        /// first so File.CreateText starts from an empty file.
+        /// Returns false when the file could not be written; delete or write failures are logged.
+        /// The old file is deleted first so File.CreateText starts from an empty file.
         /// </summary>
         public static bool CreateInstanceKeyConfig(string workspaceFolder, string instanceKey, string securityValue)
         {
@@ -160,6 +160,7 @@ namespace GitElteraLibrary.Managers
             catch (Exception e)
             {
                 LogManager.LogMessage($"Error during register on provisioning system: {e.Message}", workspaceFolder, LogMessageType.Error);
+                return false;
             }
 
             return true;

@@ -63,8 +63,8 @@ namespace GitElteraLibrary.Managers
             if (string.IsNullOrEmpty(dateString))
                 return false;
 
-            // 2024-11-01 23:59:20 UTC
-            bool parsed = DateTime.TryParseExact(dateString, "yyyy-MM-dd HH:mm:ss UTC", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime validationDate);
+            // 2024-11-01 23:59:20 UTC, taken as local time like DateTime.Now below
+            bool parsed = DateTime.TryParseExact(dateString, "yyyy-MM-dd HH:mm:ss UTC", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal, out DateTime validationDate);
             if (!parsed)
                 return false;
 

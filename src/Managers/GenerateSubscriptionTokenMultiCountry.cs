@@ -35,8 +35,10 @@ namespace GitElteraLibrary.Managers
         {
             string appFolder = workspacefolder + @"\Standard\Applications\";
             // Reset per call so a fragment is emitted at most once per generated document, even if
-            // several applications list it.
+            // several applications list it, and each document holds only its own entries.
             addedFrag = new List<string>();
+            globalJson = new StringBuilder();
+            caldefinition = new StringBuilder();
 
             foreach (var appFolderDir in Directory.GetDirectories(appFolder))
             {
@@ -85,8 +87,9 @@ namespace GitElteraLibrary.Managers
                 }
             }
             // Drops the trailing comma left by the last fragment entry. If no fragment was added
-            // the builder is empty and this throws.
-            globalJson = globalJson.Remove(globalJson.Length - 1, 1);
+            // the builder is empty and the module list stays empty.
+            if (globalJson.Length > 0)
+                globalJson = globalJson.Remove(globalJson.Length - 1, 1);
 
             // Key, country and dbprovider are inserted without escaping; dbprovider goes in
             // unquoted, so it must already be a JSON value such as a number. The calType entries
@@ -159,9 +162,8 @@ namespace GitElteraLibrary.Managers
 
             if (!string.IsNullOrEmpty(isolist))
             {
-                // The iso list is split on commas without trimming, so "IT, DE" yields " DE",
-                // which will not match "DE".
-                isolist2 = isolist.Split(',').ToList();
+                // The iso list is split on commas and each entry trimmed, so "IT, DE" yields "DE".
+                isolist2 = isolist.Split(',').Select(iso => iso.Trim()).ToList();
             }
 
             globalJson.Append(GetFragment(isAllowed, isolist2, fragmentName, country));

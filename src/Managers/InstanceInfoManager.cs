@@ -25,7 +25,7 @@ namespace GitElteraLibrary.Managers
         /// <summary>
         /// Null if the workspace has no instance-config.json. The indexer is case-sensitive, so
         /// "InstanceKey" and "securityValue" must match the names CreateInstanceKeyConfig writes. A
-        /// missing property gives null; the key is upper-cased.
+        /// missing or null property gives null; the key is upper-cased.
         /// </summary>
         public static InstanceInfo GetInstanceInfos(string workspaceFolder)
         {
@@ -34,7 +34,7 @@ namespace GitElteraLibrary.Managers
                 return null;
 
             var obj = JObject.Parse(File.ReadAllText(jsonFile));
-            string instancekey = obj["InstanceKey"]?.Value<string>().ToUpperInvariant();
+            string instancekey = obj["InstanceKey"]?.Value<string>()?.ToUpperInvariant();
             string securityValue = obj["securityValue"]?.Value<string>();
             return new InstanceInfo
             {
@@ -44,8 +44,8 @@ namespace GitElteraLibrary.Managers
         }
 
         /// <summary>
-        /// Overwrites the workspace's instance-config.json. Failures are logged, not thrown, and
-        /// the result is true either way.
+        /// Overwrites the workspace's instance-config.json. Failures are logged, not thrown; the
+        /// result is false when the file could not be written.
         /// </summary>
         public static bool CreateInstanceKeyConfig(string workspaceFolder, string instanceKey, string securityValue)
         {
@@ -82,6 +82,7 @@ namespace GitElteraLibrary.Managers
             catch (Exception ex)
             {
                 LogManager.LogMessage("Error during register on provisioning system: " + ex.Message, workspaceFolder, LogMessageType.Error, "");
+                return false;
             }
 
             return true;

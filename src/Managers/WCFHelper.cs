@@ -33,16 +33,17 @@ namespace GitElteraLibrary.Managers
 
                 String path = String.Empty;
                 // Backslashes and quotes are escaped for the WQL string literal.
-                var searcher = new ManagementObjectSearcher(string.Format("Select * from Win32_Share where Name = '{0}'", shareNameRoot.Replace("\\", "\\\\").Replace("'", "\\'")));
-                ManagementObjectCollection resultSearch = searcher.Get();
-
-                // Proceeds only when exactly one share matches, so the root path is unambiguous.
-                if (resultSearch.Count == 0 || resultSearch.Count > 1)
-                    return;
-
-                foreach (var Share in resultSearch)
+                using (var searcher = new ManagementObjectSearcher(string.Format("Select * from Win32_Share where Name = '{0}'", shareNameRoot.Replace("\\", "\\\\").Replace("'", "\\'"))))
+                using (ManagementObjectCollection resultSearch = searcher.Get())
                 {
-                    path = (String)((ManagementObject)Share)["Path"];
+                    // Proceeds only when exactly one share matches, so the root path is unambiguous.
+                    if (resultSearch.Count == 0 || resultSearch.Count > 1)
+                        return;
+
+                    foreach (var Share in resultSearch)
+                    {
+                        path = (String)((ManagementObject)Share)["Path"];
+                    }
                 }
 
                 string root = path.Replace(@"\" + Resources.Standard, String.Empty);
@@ -50,9 +51,11 @@ namespace GitElteraLibrary.Managers
                 string arg = string.Format("registerwcf  /root \"{0}\" /user \"{1}\"", root, user);
 
                 // Start the child process.
-                Process p = Process.Start(clickOnceDaemonPath, arg);
-                // Blocks until the deployer exits, so the caller waits for the whole registration.
-                p.WaitForExit();
+                using (Process p = Process.Start(clickOnceDaemonPath, arg))
+                {
+                    // Blocks until the deployer exits, so the caller waits for the whole registration.
+                    p.WaitForExit();
+                }
             }
             catch (Exception e)
             {

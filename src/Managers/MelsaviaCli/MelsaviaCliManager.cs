@@ -132,18 +132,26 @@ namespace GitElteraLibrary.Managers.MelsaviaCli
             // Assumes every sender wired to this handler has a non-null Tag.
             string melsaviaCommandString = item.Tag.ToString();
             // Runs off the UI thread and is not awaited, so the click returns at once and the
-            // result is discarded.
+            // result is discarded; an exception is written to the workspace's log.
             Task.Run(async () =>
            {
-               return await ExecuteCommand(melsaviaCommandString);
+               try
+               {
+                   return await ExecuteCommand(melsaviaCommandString);
+               }
+               catch (Exception ex)
+               {
+                   LogManager.LogMessage(ex.Message, workspaceFolder, LogMessageType.Error);
+                   return false;
+               }
            });
         }
         private void MelsaviaSettings_Click(object sender, EventArgs e)
         {
             // The form edits the same settings object, so changes apply to later commands from
             // this manager.
-            MelsaviaSettingsForm form = new MelsaviaSettingsForm(Settings);
-            form.ShowDialog();
+            using (MelsaviaSettingsForm form = new MelsaviaSettingsForm(Settings))
+                form.ShowDialog();
         }
     }
 }

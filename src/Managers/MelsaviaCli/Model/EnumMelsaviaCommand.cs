@@ -19,8 +19,8 @@ namespace GitElteraLibrary.Managers.MelsaviaCli.Model
             get
             {
                 // Unlike the other commands, this one starts with "-create" and passes the
-                // workspace and output folder as bare positional values.
-                return $"-create {WorkspaceFolder} {OutputFolder} {this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(DependencyLibrary)).Command}{DependencyLibrary}{MelsaviaNugetSettings.NugetPackageCommandString}";
+                // workspace and output folder as quoted positional values.
+                return $"-create \"{WorkspaceFolder}\" \"{OutputFolder}\" {this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(DependencyLibrary)).Command}{DependencyLibrary}{MelsaviaNugetSettings.NugetPackageCommandString}";
             }
         }
 

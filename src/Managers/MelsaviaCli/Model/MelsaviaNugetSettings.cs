@@ -40,7 +40,7 @@ namespace GitElteraLibrary.Managers.MelsaviaCli.Model
                 if (GenerateLocalNuget)
                 {
                     command += " " + $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(LocalNugetVersion)).Command}{LocalNugetVersion}";
-                    command += " " + $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(LocalNugetOutputFolder)).Command}{LocalNugetOutputFolder}";
+                    command += " " + $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(LocalNugetOutputFolder)).Command}\"{LocalNugetOutputFolder}\"";
                 }
 
                 if (PublishNugetOnServer)

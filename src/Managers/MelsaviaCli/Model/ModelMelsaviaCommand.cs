@@ -21,10 +21,10 @@ namespace GitElteraLibrary.Managers.MelsaviaCli.Model
         {
             get
             {
-                // The output flag and value are joined directly, e.g.
-                // "-o:C:\ws\Standard\melsavia-models\Model"; the optional flags follow, each ending in
+                // The output flag and the quoted value are joined directly, e.g.
+                // -o:"C:\ws\Standard\melsavia-models\Model"; the optional flags follow, each ending in
                 // a space.
-                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}{OutputFolder} " +
+                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}\"{OutputFolder}\" " +
                     $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(DependencyLibrary)).Command}{DependencyLibrary} " +
                     $"{_generateConversion}{this._ignoreDuplicateColumnNames}{MelsaviaNugetSettings.NugetPackageCommandString}";
             }

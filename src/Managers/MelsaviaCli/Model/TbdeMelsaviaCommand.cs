@@ -21,8 +21,8 @@ namespace GitElteraLibrary.Managers.MelsaviaCli.Model
             get
             {
                 // No NuGet options are appended here, unlike the other commands.
-                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(WorkspaceFolder)).Command}{WorkspaceFolder} " +
-                    $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}{OutputFolder} " +
+                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(WorkspaceFolder)).Command}\"{WorkspaceFolder}\" " +
+                    $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}\"{OutputFolder}\" " +
                     $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputVersion)).Command}{OutputVersion} ";
             }
         }

@@ -17,7 +17,7 @@ namespace GitElteraLibrary.Managers.MelsaviaCli.Model
             {
                 // DependencyLibrary is sent with "-tbbridge:" here, where the other commands use
                 // their own flags.
-                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}{OutputFolder} " +
+                return $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(OutputFolder)).Command}\"{OutputFolder}\" " +
                     $"{this.GetCustomAttribute<MelsaviaSettingsAttribute>(nameof(DependencyLibrary)).Command}{DependencyLibrary} " +
                     $"{MelsaviaNugetSettings.NugetPackageCommandString}";
             }
