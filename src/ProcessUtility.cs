@@ -44,8 +44,10 @@ namespace GitElteraLibrary
                 {
                     if (!string.IsNullOrEmpty(title))
                         proc.SetProcessTitle(title);
-                    ActiveProcesses.Add(proc.Id, workspaceFolder);
+                    lock (ActiveProcesses)
+                        ActiveProcesses.Add(proc.Id, workspaceFolder);
                     proc.Exited += Proc_Exited;
+                    proc.EnableRaisingEvents = true;
                     if (!createWindow && !useShellExecute)
                     {
                         proc.OutputDataReceived += proc_OutputDataReceived;
@@ -107,8 +109,9 @@ namespace GitElteraLibrary
                         continue;
                     }
 
-                    if (string.Compare(p.ProcessName, "devenv.com", StringComparison.InvariantCultureIgnoreCase) == 0 || string.Compare(p.ProcessName, "cmd", StringComparison.InvariantCultureIgnoreCase) == 0)
+                    if (string.Compare(p.ProcessName, "devenv", StringComparison.InvariantCultureIgnoreCase) == 0 || string.Compare(p.ProcessName, "cmd", StringComparison.InvariantCultureIgnoreCase) == 0)
                         Utility.KillProcessAndChildren(proc.Key);
+                    p.Dispose();
                 }
             }
         }
@@ -120,7 +123,8 @@ namespace GitElteraLibrary
             if (proc == null)
                 return;
             proc.Exited -= Proc_Exited;
-            ActiveProcesses.Remove(proc.Id);
+            lock (ActiveProcesses)
+                ActiveProcesses.Remove(proc.Id);
         }
 
         //------------------------------------------------------------------------------

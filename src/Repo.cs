@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
+using GitElteraLibrary.Managers;
 
 namespace GitElteraLibrary
 {
@@ -65,7 +66,7 @@ namespace GitElteraLibrary
 
             string reposFile = Path.Combine(new DirectoryInfo(Assembly.GetCallingAssembly().Location).Parent.FullName, ReposXml);
             XmlSerializer ser = new XmlSerializer(typeof(Repos));
-            using (FileStream fs = new FileStream(reposFile, FileMode.Open))
+            using (FileStream fs = new FileStream(reposFile, FileMode.Open, FileAccess.Read))
             {
                 cachedRepos = ser.Deserialize(fs) as Repos;
                 return cachedRepos;
@@ -100,8 +101,9 @@ namespace GitElteraLibrary
 				})
 				.ToList();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				LogManager.LogMessage("Unable to read the repositories: " + ex.Message, "", LogMessageType.Error);
 				return new List<Repo>();
 			}
 		}

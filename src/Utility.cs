@@ -78,6 +78,8 @@ namespace GitElteraLibrary
         //------------------------------------------------------------------------------
         internal static string GetMSBuildPath(VisualStudio visualStudio)
         {
+            if (visualStudio == VisualStudio.Vs2022 && IsVisualStudio22Installed())
+                return vs2022MsBuildPath;
             return vs2019MsBuildPath;
         }
 
@@ -168,11 +170,13 @@ namespace GitElteraLibrary
         {
             if (pid == 0)
                 return;
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * From Win32_Process Where ParentProcessID=" + pid);
-
-            foreach (ManagementObject mo in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * From Win32_Process Where ParentProcessID=" + pid))
+            using (ManagementObjectCollection children = searcher.Get())
             {
-                KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+                foreach (ManagementObject mo in children)
+                {
+                    KillProcessAndChildren(Convert.ToInt32(mo["ProcessID"]));
+                }
             }
 
             try
@@ -196,7 +200,7 @@ namespace GitElteraLibrary
                         LogManager.LogMessage("Default Web Site not found, using: " + siteName, workspaceFolder, LogMessageType.None);
                     }
                     Microsoft.Web.Administration.Configuration config =
-                        serverManager.GetWebConfiguration(siteName + "/" + workspaceFolder, workspaceFolder);
+                        serverManager.GetWebConfiguration(siteName, "/" + workspaceFolder);
 
                     if (config == null)
                     {

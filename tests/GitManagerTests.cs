@@ -59,6 +59,7 @@ namespace GitDevelopmentCreator.Tests
 
             Assert.True(await gitManager.Pull(TaskBuilder("develop")));
             Assert.True(File.Exists(Path.Combine(workspace, "Standard", "TaskBuilder", "pulled.txt")));
+            Assert.DoesNotContain(workspace, ProcessUtility.ActiveProcesses.Values);
 
             Assert.True(await gitManager.CheckoutBranch(TaskBuilder("develop"), "feature/login"));
             Assert.True(gitManager.IsRepoOnDesiredBranch(TaskBuilder(null), "FEATURE/LOGIN"));

@@ -425,19 +425,20 @@ namespace GitDevelopmentCreator
         {
             try
             {
-                var dlg = new SelectBranch(Repo, WorkspaceFolder, elteraApplication);
-                // Any result other than OK leaves both the branch and the repository untouched.
-                if (dlg.ShowDialog() != DialogResult.OK)
+                using (var dlg = new SelectBranch(Repo, WorkspaceFolder, elteraApplication))
                 {
-                    return;
+                    // Any result other than OK leaves both the branch and the repository untouched.
+                    if (dlg.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+
+                    await ChangeBranch(dlg.SelectedBranch);
                 }
-
-                await ChangeBranch(dlg.SelectedBranch);
-
             }
-            catch
+            catch (Exception ex)
             {
-
+                LogManager.LogMessage(ex.Message, WorkspaceFolder, LogMessageType.Error);
             }
         }
 

@@ -27,6 +27,13 @@ namespace GitElteraLibrary.UserControls
             _timer.Start();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _timer.Dispose();
+            base.Dispose(disposing);
+        }
+
         private void Timer_Tick(object sender, EventArgs e)
         {
             EmptyQueue();
@@ -100,9 +107,9 @@ namespace GitElteraLibrary.UserControls
             SelectionFont = font;
             SelectionColor = color;
             AppendText(text);
-            // Only the colour is reset to ForeColor for later text; the font set above is left as
-            // is.
+            // The colour and font are reset to ForeColor and Font for later text.
             SelectionColor = ForeColor;
+            SelectionFont = Font;
         }
 
         private void AppendText(string text, Color color)

@@ -16,8 +16,9 @@ namespace GitElteraLibrary.UserControls
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            // SelectedIndex is -1 when nothing is selected, such as when the control has no pages.
-            if (BaseTabControl.SelectedIndex < 0 || BaseTabControl.TabPages.Count < 0) return;
+            // SelectedIndex is -1 when nothing is selected, such as when the control has no pages;
+            // there is nothing to paint either while no tab control is assigned.
+            if (BaseTabControl == null || BaseTabControl.SelectedIndex < 0 || BaseTabControl.TabPages.Count < 0) return;
             base.OnPaint(e);
         }
 
