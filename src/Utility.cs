@@ -89,7 +89,7 @@ namespace GitElteraLibrary
             return $"\"{Path.Combine(GetVisualStudioPath(visualStudio), "devenv.com")}\"";
         }
 
-        public static string GeMsbuild(VisualStudio visualStudio)
+        public static string GetMsbuild(VisualStudio visualStudio)
         {
             return $"\"{GetMSBuildPath(visualStudio)}\\msbuild.exe\"";
         }

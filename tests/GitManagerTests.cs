@@ -120,7 +120,7 @@ namespace GitDevelopmentCreator.Tests
             string workspace = TestEnvironment.NewFolder("mdm");
             using (var log = new LogCapture(workspace))
             {
-                CommonTasks.CheckndStartMDM(new SingleWorkspacePreferences(workspace), workspace, ElteraApplication.Development);
+                CommonTasks.CheckAndStartMDM(new SingleWorkspacePreferences(workspace), workspace, ElteraApplication.Development);
                 Assert.Contains(log.Messages, m => m.Output.Contains("MicroDatabaseManagement not running") && m.LogMessageType == LogMessageType.Info);
             }
         }

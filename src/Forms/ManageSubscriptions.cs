@@ -252,8 +252,8 @@ namespace GitElteraLibrary.Forms
                     return;
                 }
 
-                // Every handler in this form calls CheckndStartMDM before it uses mDMWrapper.
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                // Every handler in this form calls CheckAndStartMDM before it uses mDMWrapper.
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var database = new DatabaseClass()
                 {
@@ -293,7 +293,7 @@ namespace GitElteraLibrary.Forms
                     return;
                 }
 
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 // AccountName is null when ConsoleCredentialsManager has no credentials.
                 var databaseFromClar = new DeleteDatabaseContentClass()
@@ -328,7 +328,7 @@ namespace GitElteraLibrary.Forms
             }
             try
             {
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var frm = new ImportData(mDMWrapper, subscriptionDatabase, this.workspaceFolder);
                 frm.ShowDialog(this);
@@ -347,7 +347,7 @@ namespace GitElteraLibrary.Forms
             {
                 this.SetLoading(true);
 
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
 
                 var res = await mDMWrapper.UpgradeStructure(this.subscriptionDatabase, this.workspaceFolder);
@@ -378,7 +378,7 @@ namespace GitElteraLibrary.Forms
             {
                 this.SetLoading(true);
 
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var res = await mDMWrapper.CheckStructure(this.subscriptionDatabase, this.workspaceFolder);
                 LogManager.LogMessage(res.Messages, workspaceFolder, res.Result ? LogMessageType.Info : LogMessageType.Error);
@@ -396,7 +396,7 @@ namespace GitElteraLibrary.Forms
             {
                 this.SetLoading(true);
 
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var frm = new ConfigureDatabase(mDMWrapper, provisioningManager, this.instanceInfo, this.elteraApplication, this.workspaceFolder);
                 var resdlgframe = frm.ShowDialog(this);
@@ -468,7 +468,7 @@ namespace GitElteraLibrary.Forms
             }
             try
             {
-                CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+                CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var frm = new ImportDataFromZip(this.mDMWrapper, this.subscriptionDatabase, this.workspaceFolder);
                 frm.ShowDialog(this);
@@ -480,7 +480,7 @@ namespace GitElteraLibrary.Forms
 
         private async void btnExportToZip_Click(object sender, EventArgs e)
         {
-            CommonTasks.CheckndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
+            CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
             this.SetLoading(true);
             try
             {

@@ -156,7 +156,7 @@ namespace GitDevelopmentCreator
             row.RepositoryBuild += async (s, e) => await RunProcedure("Build " + e.Repository.Name, () => new BuildManager(Preferences).BuildSingleSolution(e.Repository, "build", Preferences.LastBuildOutput.ToString(), isCloud));
             row.RepositoryRebuild += async (s, e) => await RunProcedure("Rebuild " + e.Repository.Name, () => new BuildManager(Preferences).BuildSingleSolution(e.Repository, "rebuild", Preferences.LastBuildOutput.ToString(), isCloud));
             row.RepositoryRestore += async (s, e) => await RunProcedure("Nuget restore " + e.Repository.Name, () => Start(new ProcessStartInfo("cmd.exe",
-                "/c \"" + Utility.GeMsbuild(Preferences.VisualStudio) + " " + Path.Combine(RepoFolder(e.Repository), e.Repository.SolutionName ?? string.Empty) + " /t:restore\""), ""));
+                "/c \"" + Utility.GetMsbuild(Preferences.VisualStudio) + " " + Path.Combine(RepoFolder(e.Repository), e.Repository.SolutionName ?? string.Empty) + " /t:restore\""), ""));
             row.RepositoryDotnetRestoreForce += async (s, e) => await RunProcedure("Dotnet restore " + e.Repository.Name, () => Start(new ProcessStartInfo("dotnet.exe", "restore --force --no-cache"), RepoFolder(e.Repository)));
             row.RepositoryModifyOutput += async (s, e) => await RunProcedure("Modify output " + e.Repository.Name, () => Task.FromResult(ModifyOutputForDebug(e.Repository)));
             row.RepositoryEnableLocalPackageDebugging += async (s, e) => await RunProcedure("Local package debugging " + e.Repository.Name, () => Task.FromResult(EnableLocalPackageDebugging()));

@@ -38,7 +38,7 @@ namespace GitElteraLibrary.Managers
         /// <summary>
         /// Start MDM for the given application type
         /// </summary>
-        public static void CheckndStartMDM(SingleWorkspacePreferences preferences, string workspaceFolder, ElteraApplication elteraApplication)
+        public static void CheckAndStartMDM(SingleWorkspacePreferences preferences, string workspaceFolder, ElteraApplication elteraApplication)
         {
             LogManager.LogMessage($"MicroDatabaseManagement not running, starting now...", workspaceFolder, LogMessageType.Info);
 

@@ -17,7 +17,7 @@ namespace GitElteraLibrary.UserControls
         private const int _maxCapacity = 500;
         private System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
         private ConcurrentQueue<LogMessageToOutputEventArgs> _messageQueue = new ConcurrentQueue<LogMessageToOutputEventArgs>();
-        private bool _queueEmpting;
+        private bool _queueEmptying;
         private StringBuilder _stringBuilder = new StringBuilder();
 
         public EnhancedRichTextBox()
@@ -62,10 +62,10 @@ namespace GitElteraLibrary.UserControls
         private void EmptyQueue()
         {
             // The flag and stopped timer keep a drain from starting while one is running.
-            if (_queueEmpting == false && _messageQueue.Count > 0)
+            if (_queueEmptying == false && _messageQueue.Count > 0)
             {
                 _timer.Stop();
-                _queueEmpting = true;
+                _queueEmptying = true;
                 while (_messageQueue.Count > 0)
                 {
                     if (_messageQueue.TryDequeue(out LogMessageToOutputEventArgs output))
@@ -84,7 +84,7 @@ namespace GitElteraLibrary.UserControls
                 }
                 AppendText(_stringBuilder.ToString());
                 _stringBuilder.Clear();
-                _queueEmpting = false;
+                _queueEmptying = false;
                 _timer.Start();
             }
         }

@@ -13,7 +13,7 @@ namespace GitElteraLibrary.UserControls
     public partial class NugetPackageUserControl : UserControl
     {
         public IMelsaviaNugetSettings MelsaviaNugetSettings { get; set; }
-        public event EventHandler<EventArgs> MelsaviaNugetSettingsCanched;
+        public event EventHandler<EventArgs> MelsaviaNugetSettingsChanged;
 
         /// <summary>
         /// Built once per control from every VersionIncrementType value; Id holds the enum and Name
@@ -27,7 +27,7 @@ namespace GitElteraLibrary.UserControls
         /// <summary>
         /// MelsaviaNugetSettings must be assigned before this is called. Setting a checkbox to a
         /// value other than its current one raises CheckedChanged, which writes the value back and
-        /// raises MelsaviaNugetSettingsCanched here too.
+        /// raises MelsaviaNugetSettingsChanged here too.
         /// </summary>
         public void Init()
         {
@@ -57,7 +57,7 @@ namespace GitElteraLibrary.UserControls
             try
             {
                 this.MelsaviaNugetSettings.LocalNugetVersion = textBoxLocalNugetVersion.Text;
-                this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+                this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
             }
             catch (ArgumentException ex)
             {
@@ -69,13 +69,13 @@ namespace GitElteraLibrary.UserControls
         private void checkBoxGenerateLocalNuget_CheckedChanged(object sender, EventArgs e)
         {
             this.MelsaviaNugetSettings.GenerateLocalNuget = checkBoxGenerateLocalNuget.Checked;
-            this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+            this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
         }
 
         private void checkBoxPublishNuget_CheckedChanged(object sender, EventArgs e)
         {
             this.MelsaviaNugetSettings.PublishNugetOnServer = checkBoxPublishNuget.Checked;
-            this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+            this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
         }
 
         private void textBoxNugetVersionInizialize_Validating(object sender, CancelEventArgs e)
@@ -83,7 +83,7 @@ namespace GitElteraLibrary.UserControls
             try
             {
                 this.MelsaviaNugetSettings.PublishNugetInizializeVersion = textBoxNugetVersionInizialize.Text;
-                this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+                this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
             }
             catch (ArgumentException ex)
             {
@@ -111,7 +111,7 @@ namespace GitElteraLibrary.UserControls
         {
             // Takes the enum from the bound wrapper item rather than from SelectedValue.
             this.MelsaviaNugetSettings.PublishNugetVersionIncrementType = ((VersionIncrementTypeDataSource)comboBoxVersioningIncrement.SelectedItem).Id;
-            this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+            this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
         }
 
         private void menuButtonLocalNugetOutput_Click(object sender, EventArgs e)
@@ -122,7 +122,7 @@ namespace GitElteraLibrary.UserControls
             {
                 textBoxLocalNugetOutput.Text = folderBrowserDialog1.SelectedPath;
                 this.MelsaviaNugetSettings.LocalNugetOutputFolder = textBoxLocalNugetOutput.Text;
-                this.MelsaviaNugetSettingsCanched?.Invoke(this, new EventArgs());
+                this.MelsaviaNugetSettingsChanged?.Invoke(this, new EventArgs());
             }
         }
 
