@@ -149,8 +149,7 @@ namespace GitElteraLibrary.Managers
 
                 ProcessStartInfo psicrypter = new ProcessStartInfo(smCrypterPath, crypterArguments);
                 var factoryCsm = new ProcessUtility(workspaceFolder);
-                var resultCsm = await factoryCsm.ProcessRequestAsync(psicrypter);
-                return resultCsm;
+                return await factoryCsm.ProcessRequestAsync(psicrypter);
             }
             catch (Exception ex)
             {

@@ -20,14 +20,14 @@ namespace GitElteraLibrary.Managers
         /// </summary>
         private static bool IsMdmAlreadyRunning(string workspaceFolder)
         {
-            Process[] MDMProcesses = Process.GetProcessesByName("dotnet");
+            Process[] mdmProcesses = Process.GetProcessesByName("dotnet");
 
             if (Utility.IsPortInUse(53973))
             {
-                LogManager.LogMessage($"dotnet run already started", workspaceFolder, LogMessageType.None);
+                LogManager.LogMessage("dotnet run already started", workspaceFolder, LogMessageType.None);
 
-                if (!Utility.CheckRunOnSameWorkspace(MDMProcesses, workspaceFolder))
-                    LogManager.LogMessage($"dotnet already running on another workspace", workspaceFolder, LogMessageType.None);
+                if (!Utility.CheckRunOnSameWorkspace(mdmProcesses, workspaceFolder))
+                    LogManager.LogMessage("dotnet already running on another workspace", workspaceFolder, LogMessageType.None);
 
                 return true;
             }
@@ -40,7 +40,7 @@ namespace GitElteraLibrary.Managers
         /// </summary>
         public static void CheckAndStartMDM(SingleWorkspacePreferences preferences, string workspaceFolder, ElteraApplication elteraApplication)
         {
-            LogManager.LogMessage($"MicroDatabaseManagement not running, starting now...", workspaceFolder, LogMessageType.Info);
+            LogManager.LogMessage("MicroDatabaseManagement not running, starting now...", workspaceFolder, LogMessageType.Info);
 
             if (elteraApplication == ElteraApplication.DevelopmentRedist)
             {
@@ -112,12 +112,12 @@ namespace GitElteraLibrary.Managers
             JObject jsonObj = JObject.Parse(jsonFromFile);
             // The key is upper-cased on read so comparisons do not depend on how it was stored; a
             // missing or null property yields null.
-            string InstanceKey = jsonObj["InstanceKey"]?.Value<string>()?.ToUpperInvariant();
+            string instanceKey = jsonObj["InstanceKey"]?.Value<string>()?.ToUpperInvariant();
             string securityValue = jsonObj["securityValue"]?.Value<string>();
 
             return new InstanceInfo()
             {
-                InstanceKey = InstanceKey,
+                InstanceKey = instanceKey,
                 SecurityValue = securityValue
             };
         }

@@ -55,7 +55,7 @@ namespace GitElteraLibrary.Managers
 
                         // Fragment names match the activation list case-insensitively, so "Sales"
                         // and "SALES" both activate Sales.xml.
-                        if (Modulidaattivare.Contains(fragmentName, StringComparer.OrdinalIgnoreCase) && System.IO.File.Exists(file))
+                        if (Modulidaattivare.Contains(fragmentName, StringComparer.OrdinalIgnoreCase) && File.Exists(file))
                         {
                             XmlDocument doc = new XmlDocument();
                             doc.Load(file);
@@ -76,10 +76,10 @@ namespace GitElteraLibrary.Managers
                                 }
                             }
 
-                            var mode3 = doc.SelectSingleNode("/Applications/@mode")?.Value;
+                            var mode = doc.SelectSingleNode("/Applications/@mode")?.Value;
                             // A missing mode attribute gives null, which compares as not "base",
                             // so the calType attribute is then required.
-                            isbasemode = string.Compare(mode3, "base", true) == 0;
+                            isbasemode = string.Compare(mode, "base", true) == 0;
 
                             ManageCalType(doc.SelectSingleNode("/Applications/@calType"), isbasemode);
                         }
@@ -94,8 +94,7 @@ namespace GitElteraLibrary.Managers
             // Key, country and dbprovider are inserted without escaping; dbprovider goes in
             // unquoted, so it must already be a JSON value such as a number. The calType entries
             // lose their trailing comma here.
-            var _json = @"{""products"":[{""id"":""MC"",""name"":""MC"",""tag"":""polpo""}],""modules"":{""module"":[" + globalJson?.ToString() + @"]},""subscriptionKey"":""" + key + @""",""db"":" + dbprovider + @",""country"":""" + country + @""",""mode"":0,""caltypes"":[" + caldefinition.ToString().TrimEnd(',') + @"],""industryVersion"":""0"",""industryCode"":""DVLP"",""industryName"":""DEVELOPMENT"",""edition"":""pro""}";
-            return _json;
+            return @"{""products"":[{""id"":""MC"",""name"":""MC"",""tag"":""polpo""}],""modules"":{""module"":[" + globalJson.ToString() + @"]},""subscriptionKey"":""" + key + @""",""db"":" + dbprovider + @",""country"":""" + country + @""",""mode"":0,""caltypes"":[" + caldefinition.ToString().TrimEnd(',') + @"],""industryVersion"":""0"",""industryCode"":""DVLP"",""industryName"":""DEVELOPMENT"",""edition"":""pro""}";
         }
 
         /// <summary>
@@ -143,30 +142,30 @@ namespace GitElteraLibrary.Managers
 
             bool? isAllowed = null;
 
-            var isOwr = xe.SelectSingleNode("Allow");
-            if (isOwr != null)
+            var countryRule = xe.SelectSingleNode("Allow");
+            if (countryRule != null)
             {
                 isAllowed = true;
             }
             else
             {
-                isOwr = xe.SelectSingleNode("Deny");
-                if (isOwr != null)
+                countryRule = xe.SelectSingleNode("Deny");
+                if (countryRule != null)
                 {
                     isAllowed = false;
                 }
             }
 
-            var isolist = isOwr?.SelectSingleNode("@iso")?.Value as string;
-            List<string> isolist2 = new List<string>();
+            var isoAttribute = countryRule?.SelectSingleNode("@iso")?.Value;
+            List<string> isolist = new List<string>();
 
-            if (!string.IsNullOrEmpty(isolist))
+            if (!string.IsNullOrEmpty(isoAttribute))
             {
                 // The iso list is split on commas and each entry trimmed, so "IT, DE" yields "DE".
-                isolist2 = isolist.Split(',').Select(iso => iso.Trim()).ToList();
+                isolist = isoAttribute.Split(',').Select(iso => iso.Trim()).ToList();
             }
 
-            globalJson.Append(GetFragment(isAllowed, isolist2, fragmentName, country));
+            globalJson.Append(GetFragment(isAllowed, isolist, fragmentName, country));
         }
 
         /// <summary>

@@ -37,22 +37,22 @@ namespace GitElteraLibrary.Managers
         public static async Task<bool> GoToGitHubPatManagement()
         {
             ProcessUtility process = new ProcessUtility("");
-            ProcessStartInfo piClone = new ProcessStartInfo("explorer.exe", "https://github.com/settings/tokens");
-            return await process.ProcessRequestAsync(piClone, "", false);
+            ProcessStartInfo piExplorer = new ProcessStartInfo("explorer.exe", "https://github.com/settings/tokens");
+            return await process.ProcessRequestAsync(piExplorer, "", false);
         }
 
         public static async Task<bool> InstallGitScm()
         {
             ProcessUtility process = new ProcessUtility("");
-            ProcessStartInfo piClone = new ProcessStartInfo("winget", "install -h --id Git.Git -e --source winget");
-            return await process.ProcessRequestAsync(piClone, "", true, "Installing Get Scm");
+            ProcessStartInfo piWinget = new ProcessStartInfo("winget", "install -h --id Git.Git -e --source winget");
+            return await process.ProcessRequestAsync(piWinget, "", true, "Installing Get Scm");
         }
 
         public static async Task<bool> ForceInsertGitCredentials()
         {
             ProcessUtility process = new ProcessUtility("");
-            ProcessStartInfo piClone = new ProcessStartInfo("git", " ls-remote --heads https://github.com/Alrorel/internal-tools.git");
-            return await process.ProcessRequestAsync(piClone, "", false, "Insert credentials");
+            ProcessStartInfo piLsRemote = new ProcessStartInfo("git", " ls-remote --heads https://github.com/Alrorel/internal-tools.git");
+            return await process.ProcessRequestAsync(piLsRemote, "", false, "Insert credentials");
         }
 
         /// <summary>
@@ -64,11 +64,11 @@ namespace GitElteraLibrary.Managers
             List<Repo> allWorkspaceRepos = GetAllGitFoldersOnWorkspace();
             List<Repo> allAvailableRepos = Repos.GetAllAvailableRepos(null);
             List<Repo> workspaceRepos = new List<Repo>();
-            foreach (Repo st in allAvailableRepos)
+            foreach (Repo availableRepo in allAvailableRepos)
             {
-                Repo er = Repos.FindSpecificRepoByUrl(allWorkspaceRepos, st.Url);
-                if (er != null)
-                    workspaceRepos.Add(er);
+                Repo workspaceRepo = Repos.FindSpecificRepoByUrl(allWorkspaceRepos, availableRepo.Url);
+                if (workspaceRepo != null)
+                    workspaceRepos.Add(workspaceRepo);
             }
             return workspaceRepos;
         }
@@ -78,13 +78,13 @@ namespace GitElteraLibrary.Managers
         {
             // This uses Standard only for Development, while basePath uses it for every application
             // except Provisioning.
-            string standardStandard = elteraApplication == ElteraApplication.Development ? Path.Combine(workspaceFolder, "Standard") : workspaceFolder;
+            string standard = elteraApplication == ElteraApplication.Development ? Path.Combine(workspaceFolder, "Standard") : workspaceFolder;
             string standardApplications = Path.Combine(workspaceFolder, "Standard", "Applications");
-            DirectoryInfo diStandardStandard = new DirectoryInfo(standardStandard);
+            DirectoryInfo diStandard = new DirectoryInfo(standard);
             List<DirectoryInfo> allDirectories = new List<DirectoryInfo>();
-            if (diStandardStandard.Exists)
+            if (diStandard.Exists)
             {
-                DirectoryInfo[] repoDiArray = diStandardStandard.GetDirectories();
+                DirectoryInfo[] repoDiArray = diStandard.GetDirectories();
                 allDirectories.AddRange(repoDiArray);
             }
             DirectoryInfo diStandardApplications = new DirectoryInfo(standardApplications);
@@ -223,10 +223,9 @@ namespace GitElteraLibrary.Managers
             }
             ProcessUtility processUtility = new ProcessUtility(workspaceFolder);
             ProcessStartInfo pi = new ProcessStartInfo("git.exe");
-            string processStartPath = Path.Combine(repoWorkingDir, repo.FolderName);
-            pi.WorkingDirectory = processStartPath;
+            pi.WorkingDirectory = repoFolder;
             pi.Arguments = "flow init -d";
-            return await processUtility.ProcessRequestAsync(pi, processStartPath);
+            return await processUtility.ProcessRequestAsync(pi, repoFolder);
         }
 
         /// <summary>
@@ -290,7 +289,7 @@ namespace GitElteraLibrary.Managers
                     //or in the folder .git must be created a file config with following line
                     //[pull]
                     //    rebase = true
-                    Arguments = string.Format("pull --rebase --autostash")
+                    Arguments = "pull --rebase --autostash"
                 };
                 ProcessUtility process = new ProcessUtility(workspaceFolder);
                 bool success = await process.ProcessRequestAsync(piPull, repoPath);                                 
@@ -313,13 +312,12 @@ namespace GitElteraLibrary.Managers
             {
                 string repoPath = Path.Combine(basePath, repo.WorkingDir, repo.FolderName);
                 LogManager.LogMessage(string.Format("git discard changes {0} {1} {2}", workspaceFolder, repo.Name, repo.Branch), workspaceFolder);
-                ProcessStartInfo piPull = new ProcessStartInfo("git.exe", "reset --hard")
+                ProcessStartInfo piReset = new ProcessStartInfo("git.exe", "reset --hard")
                 {
                     WorkingDirectory = repoPath,               
                 };
                 ProcessUtility process = new ProcessUtility(workspaceFolder);
-                bool success = await process.ProcessRequestAsync(piPull, repoPath);
-                return success;
+                return await process.ProcessRequestAsync(piReset, repoPath);
             }
             catch (Exception ex)
             {
@@ -335,13 +333,12 @@ namespace GitElteraLibrary.Managers
             {
                 string repoPath = Path.Combine(basePath, repo.WorkingDir, repo.FolderName);
                 LogManager.LogMessage(string.Format("git status {0} {1} {2}", workspaceFolder, repo.Name, repo.Branch), workspaceFolder);
-                ProcessStartInfo piPull = new ProcessStartInfo("git.exe", "status")
+                ProcessStartInfo piStatus = new ProcessStartInfo("git.exe", "status")
                 {
                     WorkingDirectory = repoPath,
                 };
                 ProcessUtility process = new ProcessUtility(workspaceFolder);
-                bool success = await process.ProcessRequestAsync(piPull, repoPath);
-                return success;
+                return await process.ProcessRequestAsync(piStatus, repoPath);
             }
             catch (Exception ex)
             {
@@ -423,13 +420,13 @@ namespace GitElteraLibrary.Managers
                 string repoPath = Path.Combine(basePath, repo.WorkingDir, repo.FolderName);
                 // ls-remote queries the remote by URL, so it works even when the repo is not
                 // cloned locally.
-                ProcessStartInfo piPull = new ProcessStartInfo("git.exe", "ls-remote --heads " + Quote(repo.Url))
+                ProcessStartInfo piLsRemote = new ProcessStartInfo("git.exe", "ls-remote --heads " + Quote(repo.Url))
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,
                     CreateNoWindow = true,
                 };
-                using (Process proc = Process.Start(piPull))
+                using (Process proc = Process.Start(piLsRemote))
                 {
                     string listHeadsResult = await proc.StandardOutput.ReadToEndAsync();
                     // Output is read to the end before waiting for exit, so a full stdout pipe

@@ -62,9 +62,9 @@ namespace GitElteraLibrary.Managers
 					// "Mismatch\nA\nB\n". A missing top-level message still leaves a leading
 					// newline.
 					var messages = content["Message"]?.Value<string>() + Environment.NewLine;
-					foreach (var auth in contentArray)
+					foreach (var entry in contentArray)
 					{
-						var contentValue = auth as JObject;
+						var contentValue = entry as JObject;
 						messages = messages + contentValue["Message"].Value<string>() + Environment.NewLine;
 					}
 

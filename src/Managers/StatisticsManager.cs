@@ -125,11 +125,11 @@ namespace GitElteraLibrary.Managers
                 new Workspace()
                 {
                     Name = single.WorkspaceFolder,
-                    Repos = repos.ToList()
+                    Repos = repos
                 });
             });
 
-            await StatisticsManager.SendStartStatistics();
+            await SendStartStatistics();
         }
     }
 

@@ -14,8 +14,7 @@ namespace GitElteraLibrary.Managers
     {
         internal static void RegisterWcfNamespaces(string workspaceFolder)
         {
-            string workspaceFolderInternal = workspaceFolder;
-            int pos = workspaceFolderInternal.LastIndexOf(@"\");
+            int pos = workspaceFolder.LastIndexOf(@"\");
 
             if (pos < 0)
             {
@@ -27,7 +26,7 @@ namespace GitElteraLibrary.Managers
             {
                 // The share name is the last path segment plus the Standard resource, e.g.
                 // C:\ws\Dev gives Dev_ followed by that value.
-                string workspace = workspaceFolderInternal.Substring(pos + 1);
+                string workspace = workspaceFolder.Substring(pos + 1);
                 string user = "NetworkService";
                 string shareNameRoot = String.Format("{0}_{1}", workspace, Resources.Standard);
 
@@ -40,9 +39,9 @@ namespace GitElteraLibrary.Managers
                     if (resultSearch.Count == 0 || resultSearch.Count > 1)
                         return;
 
-                    foreach (var Share in resultSearch)
+                    foreach (var share in resultSearch)
                     {
-                        path = (String)((ManagementObject)Share)["Path"];
+                        path = (String)share["Path"];
                     }
                 }
 

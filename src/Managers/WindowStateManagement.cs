@@ -37,8 +37,8 @@ namespace GitElteraLibrary.Managers
             {
                 endDate = DateTime.Now;
                 // Elapsed wall-clock seconds, e.g. started 10:00:00, ended 10:00:12.5 gives 12.5.
-                double w = (endDate - startDate).TotalSeconds;
-                LogManager.LogMessage($"____Procedure  {message} completed in {w} seconds, at: {endDate.ToLongTimeString()}____", control.WorkspaceFolder, LogMessageType.Info);
+                double seconds = (endDate - startDate).TotalSeconds;
+                LogManager.LogMessage($"____Procedure  {message} completed in {seconds} seconds, at: {endDate.ToLongTimeString()}____", control.WorkspaceFolder, LogMessageType.Info);
                 control.SetEnabledAll(true);
                 this.control.GenerateLog();
 

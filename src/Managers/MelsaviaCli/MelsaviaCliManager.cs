@@ -53,9 +53,9 @@ namespace GitElteraLibrary.Managers.MelsaviaCli
         {
             string toolFolder = Path.Combine(workspaceFolder, "Standard", "melsavia-tools");
             string distributionMelsavia = Path.Combine(toolFolder, MelsaviaConsts.DistributionFolder);
-            string DistributionMelsaviaExe = Path.Combine(distributionMelsavia, MelsaviaConsts.ExeName);
-            if (File.Exists(DistributionMelsaviaExe))
-                return DistributionMelsaviaExe;
+            string distributionMelsaviaExe = Path.Combine(distributionMelsavia, MelsaviaConsts.ExeName);
+            if (File.Exists(distributionMelsaviaExe))
+                return distributionMelsaviaExe;
             else
                 return string.Empty;
         }
