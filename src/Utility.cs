@@ -68,8 +68,7 @@ namespace GitElteraLibrary
 
             if (visualStudio == VisualStudio.Vs2022)
             {
-                bool installed = IsVisualStudio22Installed();
-                if (installed)
+                if (IsVisualStudio22Installed())
                     return vs2022IdePath;
             }
             return vs2019IdePath;
@@ -109,17 +108,17 @@ namespace GitElteraLibrary
         //------------------------------------------------------------------------------
         public static bool IsPortInUse(int port)
         {
-            bool isAvailable = false;
+            bool isInUse = false;
             IPEndPoint[] endPoints = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
             foreach (IPEndPoint endPoint in endPoints)
             {
                 if (endPoint.Port == port)
                 {
-                    isAvailable = true;
+                    isInUse = true;
                     break;
                 }
             }
-            return isAvailable;
+            return isInUse;
         }
 
         //------------------------------------------------------------------------------
@@ -146,7 +145,7 @@ namespace GitElteraLibrary
                     if (runningProcess.MainModule.FileName.ToLower().IndexOf(workspaceFolder.ToLower()) < 0)
                         continue;
 
-                    LogManager.LogMessage(string.Format($"Trying to kill " + processName), workspaceFolder, LogMessageType.None);
+                    LogManager.LogMessage("Trying to kill " + processName, workspaceFolder, LogMessageType.None);
                     runningProcess.Kill();
                 }
                 catch (Exception e)
@@ -209,12 +208,10 @@ namespace GitElteraLibrary
                     }
                     ConfigurationSection staticContentSection = config.GetSection("system.webServer/staticContent");
 
-                    staticContentSection.GetCollection();
-
                     ConfigurationElementCollection staticContentCollection = staticContentSection.GetCollection();
                     foreach (ConfigurationElement contentElement in staticContentCollection)
                     {
-                        if (((object)contentElement.Attributes["mimeType"].Value).ToString() == "application/json" && ((object)contentElement.Attributes["fileExtension"].Value).ToString() == ".json")
+                        if (contentElement.Attributes["mimeType"].Value.ToString() == "application/json" && contentElement.Attributes["fileExtension"].Value.ToString() == ".json")
                         {
                             LogManager.LogMessage("mimeType json already found", workspaceFolder, LogMessageType.None);
                             return;
@@ -266,7 +263,7 @@ namespace GitElteraLibrary
 
             try
             {
-                System.Diagnostics.Process.Start(proc);
+                Process.Start(proc);
             }
             catch (Exception)
             {
@@ -277,10 +274,10 @@ namespace GitElteraLibrary
         //---------------------------------------------------------------------------------
         public static bool IsRunAsAdministrator()
         {
-            var wi = System.Security.Principal.WindowsIdentity.GetCurrent();
+            var wi = WindowsIdentity.GetCurrent();
             var wp = new WindowsPrincipal(wi);
 
-            return wp.IsInRole(System.Security.Principal.WindowsBuiltInRole.Administrator);
+            return wp.IsInRole(WindowsBuiltInRole.Administrator);
         }
     }
 

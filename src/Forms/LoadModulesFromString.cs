@@ -48,10 +48,9 @@ namespace GitElteraLibrary.Forms
                 return;
             try
             {
-                string res = txtModules.Text;
                 // All whitespace, newlines included, is removed before splitting, and empty
                 // entries are kept: "A, B,,C" gives "A", "B", "", "C".
-                ListModules = RemoveWhitespace(res).Split(',').ToList();
+                ListModules = RemoveWhitespace(txtModules.Text).Split(',').ToList();
                 DialogResult = DialogResult.OK;
             }
             catch (Exception)

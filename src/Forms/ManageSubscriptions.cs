@@ -296,7 +296,7 @@ namespace GitElteraLibrary.Forms
                 CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 // AccountName is null when ConsoleCredentialsManager has no credentials.
-                var databaseFromClar = new DeleteDatabaseContentClass()
+                var databaseContent = new DeleteDatabaseContentClass()
                 {
                     Database = new DatabaseClass()
                     {
@@ -312,7 +312,7 @@ namespace GitElteraLibrary.Forms
                     AccountName = ConsoleCredentialsManager.Credentials?.AccountName
                 };
 
-                var res = await mDMWrapper.DeleteSubscriptionContent(databaseFromClar, this.workspaceFolder);
+                var res = await mDMWrapper.DeleteSubscriptionContent(databaseContent, this.workspaceFolder);
                 LogManager.LogMessage(res.Messages, workspaceFolder, res.Result ? LogMessageType.Info : LogMessageType.Error);
             }
             catch
@@ -399,7 +399,7 @@ namespace GitElteraLibrary.Forms
                 CommonTasks.CheckAndStartMDM(this.preferences, this.workspaceFolder, elteraApplication);
 
                 var frm = new ConfigureDatabase(mDMWrapper, provisioningManager, this.instanceInfo, this.elteraApplication, this.workspaceFolder);
-                var resdlgframe = frm.ShowDialog(this);
+                frm.ShowDialog(this);
 
                 // The list is reloaded whatever ConfigureDatabase returned.
                 await this.ReloadSubscriptions();
@@ -425,8 +425,7 @@ namespace GitElteraLibrary.Forms
             }
             try
             {
-                var subscription = await provisioningManager.GetSubscriptionDatabase(this.SelectedSubscription?.SubscriptionKey);
-                subscriptionDatabase = subscription;
+                subscriptionDatabase = await provisioningManager.GetSubscriptionDatabase(this.SelectedSubscription?.SubscriptionKey);
                 this.lblSubscriptionKey.Text = subscriptionDatabase.SubscriptionKey;
                 this.lblDatabaseName.Text = subscriptionDatabase.Dbname;
                 this.lblDatabaseServer.Text = subscriptionDatabase.Dbserver;

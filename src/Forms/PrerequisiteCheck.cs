@@ -12,8 +12,8 @@ using System.Windows.Forms;
 namespace GitElteraLibrary.Forms
 {
     /// <summary>
-    /// Checks that the programs the jobs start are there (git, git flow, dotnet and Visual Studio
-    /// where Utility looks for it) and says which are missing; AllOk when none is.
+    /// Checks that the programs the workspaces need are there (git, git flow, dotnet and Visual
+    /// Studio where Utility looks for it) and says which are missing; AllOk when none is.
     /// </summary>
     public class PrerequisiteCheck : MaterialForm
     {

@@ -149,12 +149,12 @@ namespace GitElteraLibrary.Forms
 
                 GenerateSubscriptionTokenMultiCountry generateSubscriptionTokenMultiCountry = new GenerateSubscriptionTokenMultiCountry(fragments);
                 var subscriptionToken = generateSubscriptionTokenMultiCountry.GetJson2(workspaceFolder, subscriptionInfo.SubscriptionKey, country, provider);
-                var CIstring = GetConfigurableFunctionalities();
+                var companyInfo = GetConfigurableFunctionalities();
 
                 // The local activation is already stored at this point. If the save fails, the
                 // dialog stays open and that local entry is kept.
-                var r = await GwamManager.SaveSubscriptionToken(workspaceFolder, instanceInfo, subscriptionToken, subscriptionInfo.SubscriptionKey, CIstring);
-                if(!r)
+                var saved = await GwamManager.SaveSubscriptionToken(workspaceFolder, instanceInfo, subscriptionToken, subscriptionInfo.SubscriptionKey, companyInfo);
+                if(!saved)
                 {
                     labelError.Text = "Error saving the subscription token";
                     return;
@@ -444,8 +444,7 @@ namespace GitElteraLibrary.Forms
             List<string> fragments = new List<string>();
             List<int> caltypes = new List<int>();
 
-            object sub = await GwamManager.GetSubscription(workspaceFolder, subscriptionInfo.SubscriptionKey);
-            var info = sub as JObject;
+            var info = await GwamManager.GetSubscription(workspaceFolder, subscriptionInfo.SubscriptionKey);
             if (info == null || info["SubscriptionToken"]==null )
             {
                 UnCheckAll();
@@ -479,10 +478,9 @@ namespace GitElteraLibrary.Forms
                 CheckModules(fragments, caltypes);
             }
 
-            // This local variable hides the field with the same name. It holds the comma list of
-            // feature tags.
-            var configurable = info["CompanyInfo"].ToString();
-            SetConfigurableFunctionalities(configurable);
+            // CompanyInfo holds the comma list of feature tags.
+            var companyInfo = info["CompanyInfo"].ToString();
+            SetConfigurableFunctionalities(companyInfo);
 
             foreach (KeyValuePair<string, string> itemPro in CBProvider.Items)
             {

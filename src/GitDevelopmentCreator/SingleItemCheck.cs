@@ -154,12 +154,12 @@ namespace GitDevelopmentCreator
                 items.Add(tsStatus);
             }
             {
-                var tsStatus = Utility.CreateDefaultMenuItem();
-                tsStatus.Name = "History";
-                tsStatus.Text = "History";
-                tsStatus.Click += OpenHistory_Click;
-                tsStatus.Image = Resources.History;
-                items.Add(tsStatus);
+                var tsHistory = Utility.CreateDefaultMenuItem();
+                tsHistory.Name = "History";
+                tsHistory.Text = "History";
+                tsHistory.Click += OpenHistory_Click;
+                tsHistory.Image = Resources.History;
+                items.Add(tsHistory);
             }
             {
                 var tsSelectBranch = Utility.CreateDefaultMenuItem();
@@ -270,13 +270,13 @@ namespace GitDevelopmentCreator
             if (string.Compare(Repo.Name, "Tbws-library", StringComparison.InvariantCultureIgnoreCase) == 0 || string.Compare(Repo.Name, "tbw-server", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 {
-                    var tsNugetRestoreToUse = Utility.CreateDefaultMenuItem();
-                    tsNugetRestoreToUse.Name = "DotnetRestoreForce";
-                    tsNugetRestoreToUse.Text = "Dotnet restore force nocache";
-                    tsNugetRestoreToUse.Click += TsDotnetRestoreForce_Click;
-                    tsNugetRestoreToUse.Image = Resources.Build;
-                    tsNugetRestoreToUse.Tag = Repo.Name;
-                    items.Add(tsNugetRestoreToUse);
+                    var tsDotnetRestoreForce = Utility.CreateDefaultMenuItem();
+                    tsDotnetRestoreForce.Name = "DotnetRestoreForce";
+                    tsDotnetRestoreForce.Text = "Dotnet restore force nocache";
+                    tsDotnetRestoreForce.Click += TsDotnetRestoreForce_Click;
+                    tsDotnetRestoreForce.Image = Resources.Build;
+                    tsDotnetRestoreForce.Tag = Repo.Name;
+                    items.Add(tsDotnetRestoreForce);
                 }
                 items.Add(new ToolStripSeparator());
             }
@@ -493,7 +493,7 @@ namespace GitDevelopmentCreator
         private void Rebuild_Click(object sender, System.EventArgs e)
         {
             // Rebuild alone asks for confirmation; only Yes raises the event.
-            var dr = MessageBox.Show(this, $"Are you really sure to perform a rebuild of the selected solution?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            var dr = MessageBox.Show(this, "Are you really sure to perform a rebuild of the selected solution?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dr == System.Windows.Forms.DialogResult.Yes)
             {
                 RepositoryRebuild?.Invoke(this, new RepositoryEventArgs(Repo));

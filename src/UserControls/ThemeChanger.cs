@@ -21,7 +21,6 @@ namespace GitElteraLibrary.UserControls
         public void LoadColorSchemes(ThemeManager themeManager)
         {
             this.themeManager = themeManager;
-            string lastScheme = GenericSettings.SettingsManager.LastColorSchemeName;
 
             this.btnChangeColorScheme.Menu = Utility.CreateDefaultContextMenuStrip();
             // Both margins are shown so the check mark and the colour swatch appear side by side.
