@@ -102,10 +102,10 @@ namespace GitElteraLibrary.Forms
                     {
                         foreach (ListViewItem item in list.Items)
                         {
-                            // Items whose tag holds calType value 1 are forced on before reading,
+                            // Items whose tag holds the FULL calType are forced on before reading,
                             // so they are always sent even if the user unchecked them. It also
                             // means isActive is true whenever any tab has such an item.
-                            if ((int)item.Tag == 1)
+                            if ((int)item.Tag == (int)CalTypes.FULL)
                                 item.Checked = true;
 
                             if (item.Checked)
@@ -283,7 +283,7 @@ namespace GitElteraLibrary.Forms
                         ListViewItem item = new ListViewItem(fragmentName);
                         item.ToolTipText = fragmentConfigFile;
                         // The Tag holds the calType as an int, and other code tests it with
-                        // (int)item.Tag == 1.
+                        // (int)item.Tag == (int)CalTypes.FULL.
                         item.Tag = (int)caltype;
                         lv.Items.Add(item);
 
@@ -306,9 +306,9 @@ namespace GitElteraLibrary.Forms
         {
             if(!e.Item.Checked)
             {
-                if((int)e.Item.Tag == 1)
+                if((int)e.Item.Tag == (int)CalTypes.FULL)
                 {
-                    // The first uncheck of a tag-1 item passes silently and every later one
+                    // The first uncheck of a FULL item passes silently and every later one
                     // prompts.
                     if(!firstTime)
                         MessageBox.Show("Perchè vuoi togliere il fragment SERVER?");
@@ -382,8 +382,8 @@ namespace GitElteraLibrary.Forms
                 {
                     foreach (ListViewItem item in list.Items)
                     {
-                        // Everything is cleared except tag-1 items, which stay checked.
-                        item.Checked = (int)item.Tag == 1;
+                        // Everything is cleared except FULL items, which stay checked.
+                        item.Checked = (int)item.Tag == (int)CalTypes.FULL;
                     }
                 }
             }
@@ -400,9 +400,9 @@ namespace GitElteraLibrary.Forms
                     foreach (ListViewItem item in list.Items)
                     {
                         string tmp = item.Text;
-                        // Fragments match ignoring case, and tag-1 items always stay checked. The
+                        // Fragments match ignoring case, and FULL items always stay checked. The
                         // feature names must match exactly, as in the switch.
-                        item.Checked = fragments.Contains(tmp, StringComparer.OrdinalIgnoreCase) || (int)item.Tag == 1;
+                        item.Checked = fragments.Contains(tmp, StringComparer.OrdinalIgnoreCase) || (int)item.Tag == (int)CalTypes.FULL;
                         if (item.Checked && configurable.Contains(tmp) )
                         {
                             EnableConfigurableFunctionalities(tmp);
