@@ -242,6 +242,11 @@ namespace GitDevelopmentCreator.Tests
                 Assert.Null(SettingsManager.GetSingleWorkspacePreference(third));
                 Assert.NotEqual(third, GenericSettings.SettingsManager.LastWorkspaceFolder);
 
+                tabber.SelectedIndex = 0;
+                Ui.Find<MaterialRaisedButton>(Control(window), "btnRemoveWorkspace").PerformClick();
+                Assert.Equal(second, (tabber.SelectedTab as WorkspaceItemTabPage).Workspace);
+                Assert.True(Control(window).Visible);
+
                 using (Ui.AnswerMessageBoxes("Yes"))
                     Ui.Find<MenuButton>(window, "btnWorkspaces").Menu.Items[2].PerformClick();
                 Assert.Equal(0, tabber.TabCount);

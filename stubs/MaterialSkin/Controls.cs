@@ -75,6 +75,18 @@ namespace MaterialSkin.Controls
                     page.Hide();
             base.OnSelectedIndexChanged(e);
         }
+
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            // Under Mono, when the selected (shown) page is removed, the page that takes its index stays
+            // hidden and no selection change is raised; Windows raises one.
+            if (e.Control.Visible && SelectedIndex >= 0 && SelectedIndex < TabCount)
+            {
+                SelectedTab.Show();
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
+        }
     }
 
     /// <summary>Draws the titles of its tab control's pages and selects the one clicked.</summary>
