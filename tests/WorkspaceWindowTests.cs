@@ -298,6 +298,8 @@ namespace GitDevelopmentCreator.Tests
                         Assert.NotEmpty(Directory.GetFiles(Path.Combine(workspace, "Standard", "TaskBuilder"), "window-pull-*"));
                         File.WriteAllText(Path.Combine(workspace, "Standard", "TaskBuilder", "README.md"), "changed");
                         await Click(log, row, "Status", "modified:");
+                        string logFile = Path.Combine(workspace, "GitDevelopmentCreator.log");
+                        await Ui.Until(() => File.Exists(logFile) && File.ReadAllText(logFile).Contains("Procedure  Status TaskBuilder completed"), "the status in the log file");
                         await Click(log, row, "History", "initial");
                         await Click(log, row, "DiscardChanges", "Discard changes TaskBuilder completed");
                         Assert.Equal("TaskBuilder", File.ReadAllText(Path.Combine(workspace, "Standard", "TaskBuilder", "README.md")).Trim());
@@ -308,7 +310,6 @@ namespace GitDevelopmentCreator.Tests
                         Item(row, "GitBasicMaintenanceAdvanced").PerformClick();
                         Item(row, "GitPrune").PerformClick();
                         Assert.Contains("completed in", log.Text);
-                        await Ui.Until(() => File.Exists(Path.Combine(workspace, "GitDevelopmentCreator.log")) && File.ReadAllText(Path.Combine(workspace, "GitDevelopmentCreator.log")).Contains("Procedure"), "the log file");
                     }
                 }
                 finally

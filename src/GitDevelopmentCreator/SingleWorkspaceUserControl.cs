@@ -132,7 +132,27 @@ namespace GitDevelopmentCreator
             }
         }
 
+        /// <summary>
+        /// The log box adds the lines queued so far, the procedure's completed line among them, at one of
+        /// its flushes: the file is written once the lines posted before this call are queued, and again
+        /// after the next flush.
+        /// </summary>
         public void GenerateLog()
+        {
+            BeginInvoke(new MethodInvoker(() =>
+            {
+                WriteLog();
+                EventHandler flushed = null;
+                flushed = (s, e) =>
+                {
+                    logger.TextChanged -= flushed;
+                    BeginInvoke(new MethodInvoker(WriteLog));
+                };
+                logger.TextChanged += flushed;
+            }));
+        }
+
+        private void WriteLog()
         {
             Directory.CreateDirectory(WorkspaceFolder);
             File.WriteAllText(Path.Combine(WorkspaceFolder, "GitDevelopmentCreator.log"), logger.Text);
